@@ -1,0 +1,77 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class FPS : MonoBehaviour {
+	public Player play;
+	public bool grounded = true;
+	public TrailRenderer meleeTrail;
+	private bool userInput = true;
+	private bool moved = false;
+	private float moveSpeed = 4.0f;
+	private Transform lookTarget;
+	public virtual void Update() {
+		// The D-pad axes move the player on the ground, up being the main camera's view direction.
+		if (userInput && !startScript.palsed) {
+			Vector3 forward = Camera.main.transform.forward;
+			forward.y = 0;
+			forward.Normalize();
+			Vector3 right = new Vector3(forward.z, 0, -forward.x);
+			Vector3 move = right * Input.GetAxis("Horizontal") + forward * Input.GetAxis("Vertical");
+			if (move != Vector3.zero) {
+				transform.position += move * moveSpeed * Time.deltaTime;
+				transform.rotation = Quaternion.LookRotation(move);
+				moved = true;
+			}
+		}
+		// While aiming the player keeps facing the aim marker.
+		if (lookTarget) {
+			Vector3 dir = lookTarget.position - transform.position;
+			dir.y = 0;
+			if (dir != Vector3.zero) {
+				transform.rotation = Quaternion.LookRotation(dir);
+			}
+		}
+	}
+	public virtual void SetEnableUserInput(bool enable) {
+		userInput = enable;
+	}
+	public virtual bool CheckMove() {
+		return moved;
+	}
+	public virtual bool CheckThrow() {
+		return play.ReadyGo();
+	}
+	/// <summary>
+	/// The shot's jump: off the ground, up and back down.
+	/// </summary>
+	public virtual IEnumerator sJump() {
+		return Jump(0.8f, 0.8f);
+	}
+	/// <summary>
+	/// The close throw's smaller hop.
+	/// </summary>
+	public virtual IEnumerator ssJump() {
+		return Jump(0.4f, 0.6f);
+	}
+	public virtual IEnumerator Jump(float height, float time) {
+		grounded = false;
+		float groundY = transform.position.y;
+		for (float t = 0; t < time; t += Time.deltaTime) {
+			Vector3 pos = transform.position;
+			pos.y = groundY + height * Mathf.Sin(t / time * Mathf.PI);
+			transform.position = pos;
+			yield return null;
+		}
+		Vector3 end = transform.position;
+		end.y = groundY;
+		transform.position = end;
+		grounded = true;
+	}
+	public virtual void lookatL(Transform t) {
+		lookTarget = t;
+	}
+	public virtual void clearL() {
+		lookTarget = null;
+	}
+}

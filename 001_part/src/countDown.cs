@@ -1,0 +1,42 @@
+using UnityEngine;
+
+[System.Serializable]
+public class countDown : MonoBehaviour {
+	public int countDownSeconds = 180;
+	private float timeLeft = 0;
+	private bool running = false;
+	private UILabel clockLabel;
+	public virtual void Awake() {
+		clockLabel = GetComponent<UILabel>();
+	}
+	/// <summary>
+	/// Starts the round clock again from countDownSeconds.
+	/// </summary>
+	public virtual void Reset() {
+		timeLeft = countDownSeconds;
+		running = true;
+		ShowTime();
+	}
+	public virtual void Off() {
+		running = false;
+	}
+	public virtual void Update() {
+		// The clock stands still while the game is paused.
+		if (!running || startScript.palsed) {
+			return;
+		}
+		timeLeft -= Time.deltaTime;
+		// At zero the round is over: gameOver starts the results in startScript.
+		if (timeLeft <= 0) {
+			timeLeft = 0;
+			running = false;
+			startScript.gameOver = true;
+		}
+		ShowTime();
+	}
+	public virtual void ShowTime() {
+		if (clockLabel) {
+			clockLabel.text = Mathf.CeilToInt(timeLeft).ToString();
+		}
+	}
+}
