@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -22,4 +23,45 @@ public abstract class GameTest : IDisposable
 
 	protected static T Get<T>(string obj) where T : Component { return Scene.Find(obj).GetComponent<T>(); }
 	protected static string Text(string label) { return Get<UILabel>(label).text; }
+	protected static Player player { get { return Get<Player>("playerCamera"); } }
+	protected static Ball mainBall { get { return Get<Ball>("basketball"); } }
+
+	/// <summary>Lets the scene start, then opens a mode from its menu method, past the tutorial unless asked.</summary>
+	protected void Open(Action<startScript> mode, bool tutorial = false)
+	{
+		Engine.Run(0.1f);
+		if (!tutorial) game.firstPlay = 1;
+		mode(game);
+		Engine.Run(0.1f);
+	}
+
+	/// <summary>Puts the player where the ball lies and lets the pick-up trigger take it.</summary>
+	protected void TakeBall(Ball ball)
+	{
+		Engine.Run(1);
+		Vector3 at = ball.transform.position;
+		GameObject.FindGameObjectWithTag("Player").transform.position = new Vector3(at.x, -5.2f, at.z);
+		for (int i = 0; i < 50 && player.HasBall == 0; i++) Engine.Step();
+		Assert.Equal(1, player.HasBall);
+	}
+
+	protected static bool Until(Func<bool> done, float seconds)
+	{
+		for (int i = 0; i < seconds * 50 && !done(); i++) Engine.Step();
+		return done();
+	}
+
+	protected static string Log(Action action)
+	{
+		TextWriter old = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try { action(); } finally { Console.SetOut(old); }
+		return log.ToString();
+	}
+
+	protected static GameObject[] Active(string name)
+	{
+		return UnityEngine.Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>().Where(o => o.name == name).ToArray();
+	}
 }
