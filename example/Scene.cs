@@ -148,7 +148,7 @@ public static class Scene
 
 	static startScript BuildGameManager(GameObject root, cControl cameras, GameObject pool, GameObject mainBall, AudioListener listener)
 	{
-		GameObject gm = Obj("gameManager", root, 6, Floor, 0);
+		GameObject gm = Obj("gameManager", root, 10, Floor, 0);
 		gm.AddComponent<AudioSource>();
 		gm.AddComponent<ContinueCoin>();
 		startScript game = gm.AddComponent<startScript>();

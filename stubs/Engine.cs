@@ -1,5 +1,5 @@
 // Stand-in for the game engine's frame loop, as the engine runs it: activation (Awake, OnEnable,
-// OnDisable), Start before the first Update, FixedUpdate, the physics step, Update, coroutines and
+// OnDisable), FixedUpdate, Start before a script's first frame, the physics step, Update, coroutines and
 // invokes, LateUpdate, OnGUI, and destruction at the end of the frame; also Instantiate's clone.
 // Its one addition for the host: Engine.Step / Engine.Run to run frames and Engine.Clear to empty the scene.
 using System;
@@ -51,14 +51,14 @@ namespace UnityEngine
 		{
 			Time.frameCount++;
 			now += Time.deltaTime;
-			Phase("FixedUpdate", true);
-			Physics.Step();
+			Phase("FixedUpdate");
 			foreach (MonoBehaviour b in Scripts().Where(b => !b.started && b.awoken && b.activeAndEnabled))
 			{
 				b.started = true;
 				Call(b, "Start");
 			}
-			Phase("Update", true);
+			Physics.Step();
+			Phase("Update");
 			foreach (MonoBehaviour b in Scripts().Where(b => b.coroutines.Count > 0))
 				foreach (Coroutine c in b.coroutines.ToList())
 					if (!c.done && Due(c)) Advance(c);
@@ -69,10 +69,10 @@ namespace UnityEngine
 				inv.next += inv.rate;
 				Call(inv.owner, inv.method);
 			}
-			Phase("LateUpdate", true);
+			Phase("LateUpdate");
 			foreach (Animator a in Components<Animator>()) a.Evaluate();
 			GUI.drawn.Clear();
-			Phase("OnGUI", true);
+			Phase("OnGUI");
 			Input.EndFrame();
 			DestroyPending();
 		}
@@ -101,7 +101,7 @@ namespace UnityEngine
 			return objects.Where(o => !o.destroyed && o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
 		}
 
-		static void Phase(string name, bool startedOnly)
+		static void Phase(string name)
 		{
 			foreach (MonoBehaviour b in Scripts())
 				if (b.started && b.activeAndEnabled) Call(b, name);
