@@ -15,6 +15,7 @@ public abstract class GameTest : IDisposable
 	protected GameTest()
 	{
 		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefs);
+		startScript.tutorial = startScript.palsed = startScript.gameOver = false;
 		Scene.Build();
 		game = Scene.Find("gameManager").GetComponent<startScript>();
 	}
