@@ -1,12 +1,12 @@
 // The scene, built as the engine's scene file would hold it: objects, tags, components and the
 // inspector's field values, with blank placeholders for art, sounds and UI widgets. It is built under an
-// inactive root and woken once wired, as a scene load does. The floor's top is at y = -5.2.
+// inactive root and woken once wired, as a scene load does. The floor's top is at y = -5.1.
 using System.Linq;
 using UnityEngine;
 
 public static class Scene
 {
-	const float Floor = -5.2f;
+	const float Floor = -5.1f;
 	const int BallLayer = 8;
 	static GameObject effect;
 

@@ -41,7 +41,8 @@ public abstract class GameTest : IDisposable
 	{
 		Engine.Run(1);
 		Vector3 at = ball.transform.position;
-		GameObject.FindGameObjectWithTag("Player").transform.position = new Vector3(at.x, -5.2f, at.z);
+		Transform root = GameObject.FindGameObjectWithTag("Player").transform;
+		root.position = new Vector3(at.x, root.position.y, at.z);
 		for (int i = 0; i < 50 && player.HasBall == 0; i++) Engine.Step();
 		Assert.Equal(1, player.HasBall);
 	}

@@ -13,7 +13,7 @@ public class PlayerTests : GameTest
 	{
 		Open(g => g.QucikPlay());
 		Engine.Run(1);
-		mainBall.transform.position = new Vector3(1, -5, 0);
+		mainBall.transform.position = new Vector3(1, -4.8f, 0);
 		Vector3 start = root.position;
 		Vector3 view = Flat(Camera.main.transform.forward), right = new Vector3(view.z, 0, -view.x);
 		Input.Set("Vertical", 1);
@@ -110,7 +110,7 @@ public class PlayerTests : GameTest
 		p.ready();
 		LaserArc arc = root.GetComponent<LaserArc>();
 		Assert.True(arc.endPoint.gameObject.activeSelf);
-		arc.tarMov = new Vector3(-1, -5.2f, -0.7f);
+		arc.tarMov = new Vector3(-1, -5.1f, -0.7f);
 		Engine.Run(0.3f);
 		Assert.Equal(arc.tarMov, arc.endPoint.position);
 		Assert.True(Vector3.Dot(root.forward, Flat(arc.tarMov - root.position)) > 0.99f);
@@ -133,7 +133,7 @@ public class PlayerTests : GameTest
 	{
 		Open(g => g.QucikPlay());
 		Engine.Run(1);
-		mainBall.transform.position = new Vector3(0, -5, -0.7f);
+		mainBall.transform.position = new Vector3(0, -4.8f, -0.7f);
 		TakeBall(mainBall);
 		Player p = player;
 		p.hyper = 100;
