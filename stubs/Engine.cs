@@ -126,7 +126,7 @@ namespace UnityEngine
 		internal static void Call(MonoBehaviour b, string name, params object[] args)
 		{
 			MethodInfo m = Method(b.GetType(), name, args.Length);
-			if (m == null || name == "Main" || name == "Reset") return;
+			if (m == null) return;
 			try
 			{
 				object result = m.Invoke(b, args);
@@ -298,6 +298,8 @@ namespace UnityEngine
 				{
 					if (!engine && (!f.IsPublic || f.IsDefined(typeof(NonSerializedAttribute), false))) continue;
 					object v = f.GetValue(from);
+					// An engine component keeps its own collections and delegates; values, arrays and references are copied.
+					if (engine && v != null && !v.GetType().IsValueType && !(v is string) && !(v is Array) && !(v is Object)) continue;
 					Array array = v as Array;
 					if (array != null && typeof(Object).IsAssignableFrom(array.GetType().GetElementType()))
 					{

@@ -51,20 +51,14 @@ namespace UnityEngine
 		public Transform transform { get; private set; }
 
 		public GameObject() : this("New Game Object") { }
-		public GameObject(string name)
-		{
-			this.name = name;
-			transform = new Transform();
-			transform.gameObject = this;
-			components.Add(transform);
-			Engine.objects.Add(this);
-		}
+		public GameObject(string name) : this(name, true) { }
 		internal GameObject(string name, bool register)
 		{
 			this.name = name;
 			transform = new Transform();
 			transform.gameObject = this;
 			components.Add(transform);
+			if (register) Engine.objects.Add(this);
 		}
 
 		public bool activeSelf { get { return activeSelfField; } }

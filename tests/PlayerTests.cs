@@ -71,7 +71,6 @@ public class PlayerTests : GameTest
 		Open(g => g.QucikPlay());
 		TakeBall(mainBall);
 		Player p = player;
-		startScript.accurate = 0;
 		p.minAngle = p.maxAngle = 45;
 		p.StartCoroutine(p.fillPower());
 		Engine.Run(0.35f);
