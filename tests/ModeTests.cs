@@ -78,7 +78,9 @@ public class ModeTests : GameTest
 		game.oneLessBall();
 		Engine.Step();
 		Assert.Equal(3, startScript.playLevel);
-		Assert.NotNull(GameObject.FindGameObjectWithTag("rival"));
+		AImanager rival = Get<AImanager>("rival");
+		Assert.True(Until(() => rival.HasBall == 1, 20));
+		Assert.Equal("Basketballpre", rival.bBall.name);
 	}
 
 	[Fact]

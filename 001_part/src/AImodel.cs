@@ -97,8 +97,7 @@ public class AImodel : MonoBehaviour {
     }
     // Runs to the closest loose ball, preferring one that isn't flying.
     void ChaseBall () {
-        if (playAI.pickBall.FindClosestBall ())
-            playAI.pickBall.ChangeBall ();
+        playAI.pickBall.ChangeBall ();
         playAI.target = playAI.pickBall.bBall;
         moveOnGround (playAI.target.position);
     }

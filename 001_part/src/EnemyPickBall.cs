@@ -19,7 +19,8 @@ public class EnemyPickBall : MonoBehaviour {
 	void Start () {
 		// The pick-up trigger starts disabled in both branches; Update turns it on once the AI is
 		// grounded.
-		bBall = GameObject.FindGameObjectWithTag("basketball0").transform;
+		GameObject first = GameObject.FindGameObjectWithTag("basketball0");
+		bBall = first ? first.transform : null;
 		if(!bBall) {
 			ChangeBall();
 			box.enabled=false;
@@ -31,7 +32,10 @@ public class EnemyPickBall : MonoBehaviour {
 	}
 	
 	public virtual void ChangeBall(){
-		bBall=FindClosestBall().transform;
+		// With no free ball on court (all held, or pooled between levels) the old one is kept.
+		GameObject closest = FindClosestBall();
+		if(!closest) return;
+		bBall=closest.transform;
         ball = bBall.GetComponent(typeof(Ball)) as Ball;
 	}
 	
@@ -62,8 +66,7 @@ public class EnemyPickBall : MonoBehaviour {
                 }
 			}
 		}
-		// The second pass still skips held balls, so a null result is possible and ChangeBall
-		// would then fail on .transform.
+		// The second pass still skips held balls, so a null result is possible.
 		if(!closest)
 		{
 			foreach (GameObject go in gameObjects)
@@ -139,5 +142,6 @@ public class EnemyPickBall : MonoBehaviour {
                 else box.enabled = false;
             }
         }
+        else ChangeBall();
 	}
 }
