@@ -33,6 +33,7 @@ public class PlayerTests : GameTest
 		Assert.True(SingletonRule.Instance().CheckState(GameState.noattack));
 		Engine.Step();
 		Assert.Equal(player.pickUp.ballLocation.position, mainBall.transform.position);
+		Assert.True(mainBall.animation.IsPlaying("ballRun"));
 
 		Input.Set("Vertical", -1);
 		Assert.True(Until(() => SingletonRule.Instance().CheckState(GameState.attack1), 3));
@@ -54,6 +55,8 @@ public class PlayerTests : GameTest
 		Engine.Run(0.1f);
 		Assert.Equal(fill, p.filled.fillAmount);
 		p.StartCoroutine(p.Shoot());
+		Engine.Step();
+		Assert.False(mainBall.animation.IsPlaying("ballRun"));
 		Assert.True(Until(() => !p.FPSControl.grounded, 1));
 		Assert.True(Until(() => mainBall.IsHold == 0, 1));
 		Assert.True(Vector3.Dot(Flat(mainBall.rigidbody.velocity), Flat(p.Aim.position - mainBall.transform.position)) > 0.999f);
