@@ -77,7 +77,8 @@ namespace UnityEngine
 			DestroyPending();
 		}
 
-		/// <summary>Destroys every object at once and resets the clock, the input and the log of drawn textures.</summary>
+		/// <summary>Destroys every object at once and resets the clock, the input, the drawn textures and the
+		/// preferences read from their file, as a new launch.</summary>
 		public static void Clear()
 		{
 			foreach (GameObject o in objects.ToList()) Kill(o);
