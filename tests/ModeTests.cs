@@ -93,6 +93,17 @@ public class ModeTests : GameTest
 		Assert.NotNull(GameObject.FindGameObjectWithTag("rival"));
 		Engine.Run(3.2f);
 		Assert.False(startScript.palsed);
+		AImanager rival = Get<AImanager>("rival");
+		float speed = rival.MoveSpeed;
+		game.AddLevel(1);
+		Engine.Step();
+		Assert.Equal("Round :1", Text("textLine1"));
+		Assert.True(startScript.palsed);
+		Assert.StartsWith("Round 1\nReady to go?  10", Text("hitTap"));
+		Assert.True(AdMobAndroid.bannerShown);
+		Assert.Equal(speed + 0.3f, rival.MoveSpeed, 4);
+		Engine.Run(10.3f);
+		Assert.False(startScript.palsed);
 
 		ContinueCoin.coin = 1;
 		game.timeLeft.countDownSeconds = 1;

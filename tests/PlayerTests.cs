@@ -163,12 +163,17 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
-	public void DirectedShotThrowsAlongItsDirection()
+	public void DirectedShotNearTheHoopThrowsAlongItsDirection()
 	{
 		Open(g => g.QucikPlay());
+		Engine.Run(1);
+		mainBall.transform.position = new Vector3(0, -4.8f, -0.7f);
 		TakeBall(mainBall);
 		Vector3 dir = new Vector3(-1, 1, 0);
 		player.StartCoroutine(player.sShoot(dir, 16));
+		Assert.True(player.Animat.GetBool("isThrow"));
+		Engine.Step();
+		Assert.False(player.FPSControl.grounded);
 		Assert.True(Until(() => mainBall.IsHold == 0, 2));
 		Assert.Equal(dir * 4, mainBall.rigidbody.velocity);
 	}

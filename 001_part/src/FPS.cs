@@ -54,7 +54,7 @@ public class FPS : MonoBehaviour {
 	public virtual IEnumerator ssJump() {
 		return Jump(0.4f, 0.6f);
 	}
-	public virtual IEnumerator Jump(float height, float time) {
+	private IEnumerator Jump(float height, float time) {
 		grounded = false;
 		float groundY = transform.position.y;
 		for (float t = 0; t < time; t += Time.deltaTime) {

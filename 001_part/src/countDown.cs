@@ -34,7 +34,7 @@ public class countDown : MonoBehaviour {
 		}
 		ShowTime();
 	}
-	public virtual void ShowTime() {
+	private void ShowTime() {
 		if (clockLabel) {
 			clockLabel.text = Mathf.CeilToInt(timeLeft).ToString();
 		}
