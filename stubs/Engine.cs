@@ -262,8 +262,9 @@ namespace UnityEngine
 			root.transform.localRotation = rotation ?? source.transform.rotation;
 			foreach (KeyValuePair<Object, Object> pair in map.Where(p => p.Key is Component && !(p.Key is Transform)))
 				CopyFields((Component)pair.Key, (Component)pair.Value, map);
-			foreach (GameObject g in Subtree(root)) objects.Add(g);
-			foreach (GameObject g in Subtree(root))
+			List<GameObject> tree = Subtree(root);
+			objects.AddRange(tree);
+			foreach (GameObject g in tree)
 				foreach (Component c in g.components.ToList())
 					if (g.activeInHierarchy) Wake(c);
 			return map[original];
