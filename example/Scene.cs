@@ -40,7 +40,11 @@ public static class Scene
 		effect = Obj("effect", prefabs, 0, 0, 0);
 
 		Box(Obj("court", root, 0, Floor - 0.5f, 0), Vector3.zero, new Vector3(40, 1, 40), false);
+		GameObject ground = Obj("ground", root, 0, Floor, 0);
+		Box(ground, new Vector3(0, 0.15f, 0), new Vector3(40, 0.3f, 40), true);
 		GameObject hoop = Obj("lankuang", root, -2.1f, -1.5f, -0.7f, "lankuang");
+		GameObject ring = Obj("ring", hoop, 0, 0, 0);
+		Box(ring, Vector3.zero, new Vector3(0.6f, 0.2f, 0.6f), true);
 		Obj("target", root, -2.085894966f, -1.540130019f, -0.6969669461f, "target");
 		Obj("aimC", root, -2.1f, -1.3f, -0.7f, "aimC");
 		Obj("aimL", root, -2.1f, -1.3f, -1.1f, "aimL");
@@ -84,6 +88,7 @@ public static class Scene
 		power.AddComponent<UIFilledSprite>();
 
 		startScript game = BuildGameManager(root, cameras, pool, mainBall, listener);
+		ground.AddComponent<Groundhit>().game = ring.AddComponent<HoopTrigger>().game = game.timeLeft.game = game;
 		game.playerPrefab = BuildPlayer(prefabs, cameras);
 		game.rivalPrefab1 = BuildRival(prefabs);
 		game.threePointBall = pool.GetComponent<ObjectPool>().objectPrefabs[0];

@@ -16,6 +16,7 @@ public abstract class GameTest : IDisposable
 	{
 		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefs);
 		startScript.tutorial = startScript.palsed = startScript.gameOver = false;
+		startScript.scoreBall = 0;
 		Scene.Build();
 		game = Scene.Find("gameManager").GetComponent<startScript>();
 	}
@@ -45,6 +46,16 @@ public abstract class GameTest : IDisposable
 		root.position = new Vector3(at.x, root.position.y, at.z);
 		for (int i = 0; i < 50 && player.HasBall == 0; i++) Engine.Step();
 		Assert.Equal(1, player.HasBall);
+	}
+
+	/// <summary>The power meter as a player uses it: fills the bar, stops it on its critical mark, shoots.</summary>
+	protected static void PowerShot()
+	{
+		Player p = player;
+		p.StartCoroutine(p.fillPower());
+		Assert.True(Until(() => p.filled.fillAmount >= (p.cminForce + p.cmaxForce) / 2, 2));
+		p.StartCoroutine(p.stopPower());
+		p.StartCoroutine(p.Shoot());
 	}
 
 	protected static bool Until(Func<bool> done, float seconds)

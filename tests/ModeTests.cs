@@ -17,8 +17,12 @@ public class ModeTests : GameTest
 		Engine.Run(1);
 		Assert.Equal("179", Text("clock"));
 		Assert.Equal("Score 1  balls in 3 minutes ", Text("hitTap"));
-		game.oneLessBall();
-		Assert.Equal(1, startScript.playLevel);
+		TakeBall(mainBall);
+		player.minAngle = player.maxAngle = 45;
+		PowerShot();
+		Assert.True(Until(() => startScript.playLevel == 1, 4));
+		Assert.Equal((int)(mainBall.distance * 100), startScript.score);
+		Assert.InRange(Array.FindIndex(game.infoLabel, l => l.activeSelf), 6, 8);
 		Assert.Equal(150, game.timeLeft.countDownSeconds);
 		game.oneLessBall();
 		Assert.Null(GameObject.FindGameObjectWithTag("rival"));
@@ -84,7 +88,7 @@ public class ModeTests : GameTest
 	}
 
 	[Fact]
-	public void ArcadeOpensWithAReadyCountdownAndOffersAContinueForACoin()
+	public void ArcadeOpensWithAReadyCountdownGoesOnWhenNotBehindAtTimeUpAndOffersAContinueForACoin()
 	{
 		Open(g => g.Acade());
 		Assert.True(startScript.palsed);
@@ -95,8 +99,13 @@ public class ModeTests : GameTest
 		Assert.False(startScript.palsed);
 		AImanager rival = Get<AImanager>("rival");
 		float speed = rival.MoveSpeed;
-		game.AddLevel(1);
-		Engine.Step();
+		game.timeLeft.countDownSeconds = 1;
+		game.timeLeft.Reset();
+		Engine.Run(1);
+		Assert.Equal(startScript.aiScored, startScript.shootScored);
+		Engine.Run(0.04f);
+		Assert.False(startScript.gameOver);
+		Assert.Equal("300", Text("clock"));
 		Assert.Equal("Round :1", Text("textLine1"));
 		Assert.True(startScript.palsed);
 		Assert.StartsWith("Round 1\nReady to go?  10", Text("hitTap"));
@@ -106,6 +115,7 @@ public class ModeTests : GameTest
 		Assert.False(startScript.palsed);
 
 		ContinueCoin.coin = 1;
+		startScript.aiScored = 1;
 		game.timeLeft.countDownSeconds = 1;
 		game.timeLeft.Reset();
 		Engine.Run(1.1f);
@@ -133,39 +143,58 @@ public class ModeTests : GameTest
 		Assert.Equal(at, GameObject.FindGameObjectWithTag("Player").transform.position);
 	}
 
-	[Fact]
-	public void ScoresUseTheMultiplierOfTheBallsScoredInARow()
+	/// <summary>Lets the main ball fall through the hoop's ring as a throw of that owner and distance.</summary>
+	static void Drop(string owner, float distance, Vector3 above)
 	{
+		mainBall.Owner = owner;
+		mainBall.distance = distance;
+		mainBall.transform.position = above + Vector3.up;
+		mainBall.rigidbody.velocity = Vector3.zero;
+		Engine.Run(1);
+	}
+
+	[Fact]
+	public void HoopScoresThePlayersBasketsByDistanceAtTheRateOfTheRunTheRivalsApartAndAMissEndsTheRun()
+	{
+		Vector3 ring = Scene.Find("ring").transform.position;
+		Engine.Run(0.1f);
+		int before = startScript.score, inRow = startScript.scoreBall;
+		Drop("Player", 5, ring);
+		Assert.Equal(before, startScript.score);
+		Assert.Equal(inRow, startScript.scoreBall);
+
 		Open(g => g.QucikPlay());
-		startScript.scoreBall = 2;
-		game.oneLessBall();
+		Drop("Player", 5, ring);
+		Assert.Equal(1, startScript.playLevel);
+		Assert.Equal(500, startScript.score);
+		Assert.InRange(Array.FindIndex(game.infoLabel, l => l.activeSelf), 6, 8);
+		Drop("Player", 6.5f, ring);
+		Assert.Equal(500 + 650 * 2, startScript.score);
+		Assert.Equal(1, game.scoreData);
 		Assert.Equal(3, game.scoreRate);
 		Assert.True(game.scoreRateLabel.activeSelf);
 		Assert.Equal("3X", Text("rateLabel"));
-		int before = startScript.score;
-		game.AddScore(2);
-		Assert.Equal(before + 6, startScript.score);
-		Assert.Equal("+6 ", Text("scoreUpLabel"));
+		Drop("null", 5, ring);
+		Assert.Equal(1, startScript.aiScored);
+		Assert.Equal(500 + 650 * 2, startScript.score);
+
+		Engine.Run(1.1f);
+		Groundhit.s_ThrowCount = 1;
+		mainBall.hasFly = true;
+		Drop("Player", 5, new Vector3(1, -4.5f, 0));
+		Assert.Equal(0, startScript.scoreBall);
+		Assert.InRange(Array.FindIndex(game.infoLabel, l => l.activeSelf), 0, 5);
+		Assert.Equal(1, game.scoreData);
+
+		before = startScript.score;
 		game.reduceScore(1);
-		Assert.Equal(before + 3, startScript.score);
+		Assert.Equal(before - 3, startScript.score);
 		Assert.Equal("-3 ", Text("scoreUpLabel"));
 		Assert.Equal(Color.black, game.scoreUpLabel.effectColor);
 		game.AddScoreMiss(1);
-		Assert.Equal(before + 6, startScript.score);
+		Assert.Equal(before, startScript.score);
 		Engine.Run(5.1f);
 		Assert.False(game.scoreRateLabel.activeSelf);
-		startScript.scoreBall = 0;
-		game.oneLessBall();
-		Assert.Equal(1, game.scoreRate);
-
-		game.StartCoroutine(game.ShowMissEffect());
-		int miss = Array.FindIndex(game.infoLabel, l => l.activeSelf);
-		Assert.InRange(miss, 0, 5);
-		game.StartCoroutine(game.ShowHitEffect());
-		int hit = Array.FindIndex(game.infoLabel, l => l.activeSelf);
-		Assert.InRange(hit, 6, 8);
-		Assert.Single(game.infoLabel, l => l.activeSelf);
-		Engine.Run(2.1f);
 		Assert.DoesNotContain(game.infoLabel, l => l.activeSelf);
 
 		startScript.shootScored = 2;

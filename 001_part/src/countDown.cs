@@ -3,6 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public class countDown : MonoBehaviour {
 	public int countDownSeconds = 180;
+	public startScript game;
 	private float timeLeft = 0;
 	private bool running = false;
 	private UILabel clockLabel;
@@ -26,11 +27,15 @@ public class countDown : MonoBehaviour {
 			return;
 		}
 		timeLeft -= Time.deltaTime;
-		// At zero the round is over: gameOver starts the results in startScript.
+		// At zero a level against the rival goes on if the player is not behind; otherwise the round
+		// is over and gameOver starts the results in startScript.
 		if (timeLeft <= 0) {
 			timeLeft = 0;
 			running = false;
-			startScript.gameOver = true;
+			if (!startScript.levelByBall && startScript.checkStore())
+				game.AddLevel(1);
+			else
+				startScript.gameOver = true;
 		}
 		ShowTime();
 	}
