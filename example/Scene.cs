@@ -8,6 +8,7 @@ public static class Scene
 {
 	const float Floor = -5.1f;
 	const int BallLayer = 8;
+	const int CourtLayer = 9;
 	static GameObject effect;
 
 	static GameObject Obj(string name, GameObject parent, float x, float y, float z, string tag = null)
@@ -39,7 +40,9 @@ public static class Scene
 		GameObject prefabs = Inactive(Obj("prefabs", root, 0, 0, 0));
 		effect = Obj("effect", prefabs, 0, 0, 0);
 
-		Box(Obj("court", root, 0, Floor - 0.5f, 0), Vector3.zero, new Vector3(40, 1, 40), false);
+		GameObject court = Obj("court", root, 0, Floor - 0.5f, 0);
+		court.layer = CourtLayer;
+		Box(court, Vector3.zero, new Vector3(40, 1, 40), false);
 		GameObject ground = Obj("ground", root, 0, Floor, 0);
 		Box(ground, new Vector3(0, 0.15f, 0), new Vector3(40, 0.3f, 40), true);
 		GameObject hoop = Obj("lankuang", root, -2.1f, -1.5f, -0.7f, "lankuang");
@@ -237,6 +240,7 @@ public static class Scene
 	{
 		GameObject root = Obj("Player", prefabs, 0, 0, 0, "Player");
 		FPS fps = root.AddComponent<FPS>();
+		fps.courtMask = 1 << CourtLayer;
 		LaserArc laser = root.AddComponent<LaserArc>();
 		laser.endPoint = Inactive(Obj("endPoint", root, 0, 0, 0)).transform;
 		fps.meleeTrail = Obj("trail", root, 0, 1, 0).AddComponent<TrailRenderer>();

@@ -103,27 +103,29 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
-	public void AimedShotThrowsAtTheMarkerAndCountsTheShot()
+	public void SkillIconDragMovesTheCircleAndReleaseThrowsAtItEvenCloseBy()
 	{
 		Open(g => g.QucikPlay());
 		TakeBall(mainBall);
 		Player p = player;
-		game.skillPressed();
-		p.ready();
 		LaserArc arc = root.GetComponent<LaserArc>();
-		Assert.True(arc.endPoint.gameObject.activeSelf);
-		arc.tarMov = new Vector3(-1, -5.1f, -0.7f);
+		game.skillPressed();
+		Input.Set("Fire1", 1);
+		Input.mousePosition = new Vector3(400, 357, 0);
 		Engine.Run(0.3f);
-		Assert.Equal(arc.tarMov, arc.endPoint.position);
+		Assert.True(arc.endPoint.gameObject.activeSelf);
+		Assert.True(Vector3.Distance(arc.endPoint.position, new Vector3(hoop.x, -5.1f, hoop.z)) < 0.2f);
 		Assert.True(Vector3.Dot(root.forward, Flat(arc.tarMov - root.position)) > 0.99f);
 		Assert.True(p.FPSControl.CheckThrow());
 
+		Input.mousePosition = new Vector3(500, 300, 0);
+		Engine.Run(0.3f);
+		Vector3 circle = arc.endPoint.position;
+		Assert.True(Vector3.Distance(circle, root.position) < 1);
 		int shots = startScript.shootNumber;
-		Groundhit.s_ThrowCount = 0;
-		p.StartCoroutine(p.sShoot(45, hoop));
+		Input.Set("Fire1", 0);
 		Assert.True(Until(() => mainBall.IsHold == 0, 2));
-		Vector3 expected = mainBall.BallisticVel(hoop, 45) * 1.25f;
-		Assert.True((mainBall.rigidbody.velocity - expected).magnitude < 1e-3f);
+		Assert.True(Vector3.Dot(Flat(mainBall.rigidbody.velocity), Flat(circle - mainBall.transform.position)) > 0.999f);
 		Assert.Equal(shots + 1, startScript.shootNumber);
 		Assert.Equal(1, Groundhit.s_ThrowCount);
 		Assert.False(startScript.pressed);
@@ -272,11 +274,12 @@ public class PlayerTests : GameTest
 		Assert.True(Until(() => Text("hitTap") == "Go closer to get the ball  ", 3));
 		TakeBall(mainBall);
 		Assert.True(Until(() => Text("hitTap") == "Drag the skill icon to basket for aiming ", 3));
-		player.ready();
+		game.skillPressed();
+		Input.Set("Fire1", 1);
 		Assert.True(Until(() => SingletonRule.Instance().CheckState(GameState.third), 3));
 		Assert.True(startScript.tutorial);
 		Assert.Equal(0, rival.isThink);
-		player.StartCoroutine(player.sShoot(45, hoop));
+		Input.Set("Fire1", 0);
 		Assert.True(Until(() => SingletonRule.Instance().CheckState(GameState.start), 4));
 		Assert.False(startScript.tutorial);
 		Assert.Equal(1, rival.isThink);

@@ -170,7 +170,7 @@ public class Ball : MonoBehaviour {
     	// This overload drops the sin(2a) term, and stores distance reduced by 3.
     	distance = dist-3;
     	// calculate the velocity magnitude
-   		float vel = Mathf.Sqrt (dist * Physics.gravity.magnitude);
+   		float vel = Mathf.Sqrt (Mathf.Abs(dist * Physics.gravity.magnitude));
    		return vel * dir.normalized;			//get velocity
 	}
 

@@ -6,6 +6,7 @@ public class FPS : MonoBehaviour {
 	public Player play;
 	public bool grounded = true;
 	public TrailRenderer meleeTrail;
+	public LayerMask courtMask;
 	private bool userInput = true;
 	private bool moved = false;
 	private float moveSpeed = 4.0f;
@@ -23,6 +24,16 @@ public class FPS : MonoBehaviour {
 				transform.rotation = Quaternion.LookRotation(move);
 				moved = true;
 			}
+		}
+		// The skill icon's drag: holding the ball the player gets ready, the court point under the
+		// finger is the aim point, and lifting the finger throws at it.
+		if (startScript.pressed && play.HasBall == 1) {
+			play.ready();
+			RaycastHit hit;
+			if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 500, courtMask))
+				play.laserArc.tarMov = hit.point;
+			if (Input.GetButtonUp("Fire1"))
+				StartCoroutine(play.sShoot(45, play.laserArc.tarMov));
 		}
 		// While aiming the player keeps facing the aim marker.
 		if (lookTarget) {
