@@ -286,9 +286,11 @@ public static class Scene
 		ai.playController = root.AddComponent<AIcontroller>();
 		ai.playModel = root.AddComponent<AImodel>();
 		ai.playVisual = root.AddComponent<AIvisual>();
-		ai.blockScript = root.AddComponent<AIblock>();
+		GameObject block = Obj("block", root, 0, 2.4f, 0);
+		Box(block, Vector3.zero, new Vector3(1.2f, 0.8f, 1.2f), true);
+		ai.blockScript = block.AddComponent<AIblock>();
 		ai.Body = root.AddComponent<Animator>();
-		ai.playController.playAI = ai.playModel.playAI = ai.playVisual.playAI = ai;
+		ai.playController.playAI = ai.playModel.playAI = ai.playVisual.playAI = ai.blockScript.playAI = ai;
 		ai.playVisual.beAttackEffect = ai.levelEffect = effect;
 		ai.playVisual.beAttackSound = Clip("attacked");
 		ai.bodyTrail = Obj("bodyTrail", root, 0, 1, 0);

@@ -7,7 +7,7 @@ public class RivalTests : GameTest
 	static Vector3 Flat(Vector3 v) { v.y = 0; return v; }
 
 	[Fact]
-	public void RivalWaitsOutThePauseThenTakesTheBallAndShootsFromASpot()
+	public void RivalWaitsOutThePauseThenTakesTheBallAndShootsFromASpotEveryPossession()
 	{
 		Open(g => g.Acade());
 		AImanager rival = Get<AImanager>("rival");
@@ -33,10 +33,19 @@ public class RivalTests : GameTest
 		Assert.Equal(rival.CoolDown - 0.5f, rival.AttackTimer, 2);
 		Assert.True(Vector3.Dot(Flat(mainBall.rigidbody.velocity).normalized, Flat(aim.position - mainBall.transform.position).normalized) > 0.98f);
 		Assert.True(Until(() => rival.target == mainBall.transform, 3));
+
+		Assert.True(Until(() => rival.HasBall == 1, 15));
+		Vector3 pick = rival.transform.position;
+		Assert.True(Until(() => rival.endMove == 1 || mainBall.IsHold == 0, 15));
+		Assert.Equal(1, mainBall.IsHold);
+		spot = new Vector3(rival.xPos, 0, rival.zPos);
+		Assert.InRange(spot.x, 4, 8);
+		Assert.True(Flat(rival.transform.position - spot).magnitude <= rival.MaxDistance);
+		Assert.True(Flat(pick - spot).magnitude > rival.MaxDistance);
 	}
 
 	[Fact]
-	public void RivalGuardsBetweenHoopAndBallAndJumpsToBlock()
+	public void RivalGuardsBetweenHoopAndBallAndJumpsToBlockAShotOnlyInTheAir()
 	{
 		Open(g => g.Acade());
 		AImanager rival = Get<AImanager>("rival");
@@ -47,6 +56,25 @@ public class RivalTests : GameTest
 		Assert.True(Until(() => Flat(rival.transform.position - guard).magnitude <= rival.MaxDistance, 10));
 		Assert.True(Until(() => rival.rigidbody.velocity.y > 0, 5));
 		Assert.InRange(rival.AttackTimer, rival.CoolDown - 0.75f, rival.CoolDown);
+
+		Engine.Step();
+		Vector3 shot = ThrowThroughHands(rival);
+		Vector3 away = Flat(mainBall.transform.position - rival.transform.position).normalized;
+		Assert.Equal(away * 5, mainBall.rigidbody.velocity);
+		Assert.Equal(mainBall.boomSound, mainBall.audio.lastOneShot);
+		Assert.True(Until(() => rival.grounded, 2));
+		shot = ThrowThroughHands(rival);
+		Assert.True((mainBall.rigidbody.velocity - shot - Physics.gravity * Time.deltaTime).magnitude < 1e-3f);
+	}
+
+	/// <summary>The player's throw toward the hoop, put where the rival's raised hands are.</summary>
+	static Vector3 ThrowThroughHands(AImanager rival)
+	{
+		mainBall.IsHold = 0;
+		mainBall.transform.position = rival.blockScript.transform.position;
+		Vector3 shot = mainBall.rigidbody.velocity = mainBall.BallisticVel(rival.LanKuang.position, 45);
+		Engine.Step();
+		return shot;
 	}
 
 	[Fact]

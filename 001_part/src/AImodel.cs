@@ -95,11 +95,13 @@ public class AImodel : MonoBehaviour {
         playAI.endMove = 0;
         playAI.isStoot = 0;
     }
-    // Runs to the closest loose ball, preferring one that isn't flying.
+    // Runs to the closest loose ball, preferring one that isn't flying. Reaching it is no arrival at
+    // a shooting spot: the possession that follows picks a new one.
     void ChaseBall () {
         playAI.pickBall.ChangeBall ();
         playAI.target = playAI.pickBall.bBall;
         moveOnGround (playAI.target.position);
+        playAI.startMove = playAI.endMove = 0;
     }
     void moveToTarget (Vector3 pos) {
         playAI.startMove = 1;
