@@ -312,6 +312,7 @@ public static class Scene
 		GameObject o = Inactive(Obj("enemy", root, 6, Floor, 3));
 		o.AddComponent<Rigidbody>();
 		Enemy enemy = o.AddComponent<Enemy>();
+		enemy.MaxDistance = 1.5f; // measured in 3D from PosY: arrives 1.1 away flat, outside its turning circle
 		enemy.Body = o.AddComponent<Animator>();
 		enemy.Head = Obj("head", o, 0, 1.8f, 0).transform;
 		enemy.rightHand = Obj("enemyRightHand", o, 0.3f, 1.3f, 0).AddComponent<Animation>().transform;

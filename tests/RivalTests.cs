@@ -133,6 +133,7 @@ public class RivalTests : GameTest
 		Assert.True(Vector3.Distance(o.transform.position, mainBall.transform.position) < before);
 
 		enemy.HasBall = 1;
+		Engine.Step();
 		mainBall.IsHold = 1;
 		Engine.Run(0.04f);
 		Assert.Same(enemy.LanKuang, enemy.target);
