@@ -57,7 +57,7 @@ public static class Scene
 		rule.ringEffect = Obj("ringEffect", rule.gameObject, 0, 0, 0);
 
 		GameObject mainBall = BuildMainBall(root);
-		GameObject pool = Obj("pool", root, 0, -10, 0, "pool");
+		GameObject pool = Obj("pool", root, 0, -4.5f, 4, "pool");
 		pool.AddComponent<ObjectPool>().objectPrefabs = new[] { BuildBall(Obj("3 point ball", prefabs, 0, 0, 0), "Basketballpre", pool.transform, true) };
 
 		GameObject camRig = Obj("camRig", root, 0, 0, 0, "CamControl");

@@ -45,6 +45,19 @@ public class BallTests : GameTest
 	}
 
 	[Fact]
+	public void PooledBallThrownOffTheCourtComesBackToRestOnIt()
+	{
+		Open(g => g.ThreePlay());
+		Ball ball = Active("Basketballpre")[0].GetComponent<Ball>();
+		ball.rigidbody.velocity = new Vector3(0, 5, 30);
+		Assert.True(Until(() => ball.transform.position.magnitude > 40, 3));
+		Assert.True(Until(() => ball.rigidbody.velocity == Vector3.zero && ball.transform.position.magnitude < 40, 4));
+		Engine.Run(1);
+		Vector3 pool = Scene.Find("pool").transform.position;
+		Assert.True((ball.transform.position - new Vector3(pool.x, -5.1f + 0.12f, pool.z)).magnitude < 1e-3f);
+	}
+
+	[Fact]
 	public void PooledBallsGoBackToThePoolUnlessHeldAndAreReused()
 	{
 		Open(g => g.ThreePlay());

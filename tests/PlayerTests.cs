@@ -133,7 +133,7 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
-	public void FullHyperTurnsTheAimedShotNearTheHoopIntoASlamDunk()
+	public void FullHyperTurnsTheAimedShotNearTheHoopIntoASlamDunkAndThePlayerLandsAfterIt()
 	{
 		Open(g => g.QucikPlay());
 		Engine.Run(1);
@@ -158,8 +158,11 @@ public class PlayerTests : GameTest
 		Assert.Equal(mainBall.boomSound, mainBall.audio.lastOneShot);
 		Vector3 throwTo = Vector3.Lerp(mainBall.transform.position, p.Aim.position, 0.9f) - mainBall.transform.position;
 		Assert.True((mainBall.rigidbody.velocity - throwTo * 11).magnitude < 1e-3f);
-		Engine.Run(1.5f);
-		Assert.True((root.position - dunk).magnitude < 1e-3f);
+		Assert.True(Until(() => (root.position - dunk).magnitude < 1e-3f, 1));
+		Assert.False(p.FPSControl.grounded);
+		Engine.Run(1);
+		Assert.Equal(new Vector3(dunk.x, from.y, dunk.z), root.position);
+		Assert.True(p.FPSControl.grounded && p.pickUp.box.enabled);
 		Assert.Equal(rig, p.mainCamera.transform.localPosition);
 		Assert.False(p.FPSControl.meleeTrail.enabled);
 	}

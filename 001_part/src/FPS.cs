@@ -11,7 +11,23 @@ public class FPS : MonoBehaviour {
 	private bool moved = false;
 	private float moveSpeed = 4.0f;
 	private Transform lookTarget;
+	private float courtY;
+	private float fallSpeed = 0;
+	private bool jumping = false;
+	public virtual void Start() {
+		courtY = transform.position.y;
+	}
 	public virtual void Update() {
+		// Off the court and not in a jump of its own (moved by a slam dunk), the player comes back to
+		// it: from above it falls, from below it stands on the court again, and is grounded there.
+		if (!jumping && transform.position.y != courtY) {
+			fallSpeed += Physics.gravity.y * Time.deltaTime;
+			Vector3 at = transform.position;
+			at.y = Mathf.Max(courtY, at.y + fallSpeed * Time.deltaTime);
+			transform.position = at;
+			grounded = at.y == courtY;
+			if (grounded) fallSpeed = 0;
+		}
 		// The D-pad axes move the player on the ground, up being the main camera's view direction.
 		if (userInput && !startScript.palsed) {
 			Vector3 forward = Camera.main.transform.forward;
@@ -67,6 +83,7 @@ public class FPS : MonoBehaviour {
 	}
 	private IEnumerator Jump(float height, float time) {
 		grounded = false;
+		jumping = true;
 		float groundY = transform.position.y;
 		for (float t = 0; t < time; t += Time.deltaTime) {
 			Vector3 pos = transform.position;
@@ -78,6 +95,7 @@ public class FPS : MonoBehaviour {
 		end.y = groundY;
 		transform.position = end;
 		grounded = true;
+		jumping = false;
 	}
 	public virtual void lookatL(Transform t) {
 		lookTarget = t;
