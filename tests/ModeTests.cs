@@ -178,14 +178,6 @@ public class ModeTests : GameTest
 		Assert.Equal(1, startScript.aiScored);
 		Assert.Equal(500 + 650 * 2, startScript.score);
 
-		Engine.Run(1.1f);
-		Groundhit.s_ThrowCount = 1;
-		mainBall.hasFly = true;
-		Drop("Player", 5, new Vector3(1, -4.5f, 0));
-		Assert.Equal(0, startScript.scoreBall);
-		Assert.InRange(Array.FindIndex(game.infoLabel, l => l.activeSelf), 0, 5);
-		Assert.Equal(1, game.scoreData);
-
 		before = startScript.score;
 		game.reduceScore(1);
 		Assert.Equal(before - 3, startScript.score);
@@ -193,6 +185,18 @@ public class ModeTests : GameTest
 		Assert.Equal(Color.black, game.scoreUpLabel.effectColor);
 		game.AddScoreMiss(1);
 		Assert.Equal(before, startScript.score);
+
+		Engine.Run(1.1f);
+		Groundhit.s_ThrowCount = 1;
+		mainBall.hasFly = true;
+		Drop("Player", 5, new Vector3(1, -4.5f, 0));
+		Assert.Equal(0, startScript.scoreBall);
+		Assert.InRange(Array.FindIndex(game.infoLabel, l => l.activeSelf), 0, 5);
+		Assert.Equal(1, game.scoreRate);
+		Assert.False(game.scoreRateLabel.activeSelf);
+		Drop("Player", 5, ring);
+		Assert.Equal(before + 500, startScript.score);
+		Assert.Equal("2X", Text("rateLabel"));
 		Engine.Run(5.1f);
 		Assert.False(game.scoreRateLabel.activeSelf);
 		Assert.DoesNotContain(game.infoLabel, l => l.activeSelf);
