@@ -13,6 +13,9 @@ public static class Program
 {
 	static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 	const BindingFlags Members = BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
+	static bool reload;
+
+	static Program() { Application.onLoadLevel = level => reload = true; }
 
 	public static void Main()
 	{
@@ -46,6 +49,8 @@ public static class Program
 			case "set": Member(w[1], w[2], w[3], string.Join(" ", w.Skip(4))); break;
 			default: throw new ArgumentException("unknown command " + w[0]);
 		}
+		// The engine loads the level that a script asked for anew: a fresh scene; statics and the preferences file stay.
+		if (reload) { reload = false; Scene.Build(); }
 	}
 
 	static Type FindType(string name)

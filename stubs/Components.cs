@@ -1,6 +1,7 @@
 // Stand-in for the game engine's components and services that only hold state for a renderer, a mixer
 // or a device that isn't here (animation, animator, audio, camera, lines, text, textures, GUI, screen,
-// input that the host sets), and for its log, its preferences file and its application calls.
+// input that the host sets), and for its log, its preferences file and its application calls. The host
+// loads a level that a script asks for through Application.onLoadLevel, the host's addition.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -211,7 +212,8 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static int loadedLevel;
-		public static void LoadLevel(int index) { Debug.Log("LoadLevel " + index); loadedLevel = index; }
+		public static Action<int> onLoadLevel;
+		public static void LoadLevel(int index) { Debug.Log("LoadLevel " + index); loadedLevel = index; if (onLoadLevel != null) onLoadLevel(index); }
 		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 	}
 }

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -257,9 +258,19 @@ public class PlayerTests : GameTest
 		Assert.False(startScript.palsed);
 
 		game.tName = "Shaq";
-		Get<stopResume>("quit").OnClick();
+		int launches = game.countGame;
+		ContinueCoin.coin = 1;
+		Program.Execute("call quit stopResume OnClick");
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Contains("name\tstring\tShaq", File.ReadAllText(prefs));
+		game = Get<startScript>("gameManager");
+		Engine.Run(0.1f);
+		Assert.Equal(10, startScript.mode);
+		Assert.Null(GameObject.FindGameObjectWithTag("Player"));
+		Assert.Equal(launches + 1, game.countGame);
+		Assert.Equal("Shaq", game.tName);
+		Assert.Equal(1, ContinueCoin.coin);
+		Assert.True(Until(() => Active("Basketballpre").Any(b => b.rigidbody.velocity.y > 1), 30));
 	}
 
 	[Fact]
