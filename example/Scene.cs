@@ -47,6 +47,7 @@ public static class Scene
 		Box(ground, new Vector3(0, 0.15f, 0), new Vector3(40, 0.3f, 40), true);
 		GameObject hoop = Obj("lankuang", root, -2.1f, -1.5f, -0.7f, "lankuang");
 		GameObject ring = Obj("ring", hoop, 0, 0, 0);
+		ring.layer = CourtLayer;
 		Box(ring, Vector3.zero, new Vector3(0.6f, 0.2f, 0.6f), true);
 		Obj("target", root, -2.085894966f, -1.540130019f, -0.6969669461f, "target");
 		Obj("aimC", root, -2.1f, -1.3f, -0.7f, "aimC");

@@ -1,5 +1,6 @@
 // Stand-in for the iTween tween plug-in and its iTweenEvent component: each tween is a component on
-// its target that steps once a frame over its time, then removes itself.
+// its target that steps once a frame over its time, then removes itself. Tweens given no "easetype" take
+// the plug-in's default ease, easeOutExpo (1 - 2^(-10t)), and end on their target; the shake eases none.
 using System;
 using System.Collections;
 using System.Linq;
@@ -10,19 +11,21 @@ public class iTween : MonoBehaviour
 	Action<float> step;
 	float time;
 	float elapsed;
+	bool eased;
 
-	static void Launch(GameObject target, float time, Action<float> step)
+	static void Launch(GameObject target, float time, Action<float> step, bool eased = true)
 	{
 		iTween tween = target.AddComponent<iTween>();
 		tween.time = time;
 		tween.step = step;
+		tween.eased = eased;
 	}
 
 	void Update()
 	{
 		elapsed += Time.deltaTime;
 		float t = time <= 0 ? 1 : Mathf.Clamp01(elapsed / time);
-		step(t);
+		step(eased && t < 1 ? 1 - Mathf.Pow(2, -10 * t) : t);
 		if (t >= 1) Destroy(this);
 	}
 
@@ -77,7 +80,7 @@ public class iTween : MonoBehaviour
 		{
 			Vector3 shake = new Vector3(UnityEngine.Random.Range(-amount.x, amount.x), UnityEngine.Random.Range(-amount.y, amount.y), UnityEngine.Random.Range(-amount.z, amount.z));
 			t.localPosition = p >= 1 ? home : home + shake * (1 - p);
-		});
+		}, false);
 	}
 
 	internal static void RotateTo(GameObject target, Vector3 euler, float time)

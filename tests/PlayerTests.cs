@@ -134,20 +134,25 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
-	public void FullHyperTurnsTheAimedShotNearTheHoopIntoASlamDunkAndThePlayerLandsAfterIt()
+	public void FullHyperTurnsTheAimedShotAtTheBasketIntoAMadeSlamDunkAndThePlayerLandsAfterIt()
 	{
 		Open(g => g.QucikPlay());
-		Engine.Run(1);
-		mainBall.transform.position = new Vector3(0, -4.8f, -0.7f);
 		TakeBall(mainBall);
 		Player p = player;
 		p.hyper = 100;
 		p.HyperKeep();
 		Assert.True(p.hyperEffect.activeSelf);
 		Vector3 from = root.position, rig = p.mainCamera.transform.localPosition;
-		Vector3 dunk = Vector3.Lerp(from, p.Aim.position, 0.9f);
+		game.skillPressed();
+		Input.Set("Fire1", 1);
+		Input.mousePosition = new Vector3(400, 463, 0);
+		Engine.Run(0.3f);
+		Vector3 aim = root.GetComponent<LaserArc>().tarMov;
+		Assert.True(Vector3.Distance(aim, hoop) < 0.5f);
+		Vector3 dunk = Vector3.Lerp(from, aim, 0.9f);
 		dunk = new Vector3(Mathf.Max(dunk.x, -1), dunk.y - 1.2f, dunk.z);
-		p.StartCoroutine(p.sShoot(45, p.Aim.position));
+		int score = startScript.score;
+		Input.Set("Fire1", 0);
 		Engine.Run(0.6f);
 		Assert.True(p.cController.cameras[1].fieldOfView < 60);
 		Assert.Equal(0, p.cController.cameraIndex);
@@ -157,8 +162,9 @@ public class PlayerTests : GameTest
 		Assert.False(p.hyperEffect.activeSelf);
 		Assert.Equal(1, p.cController.cameraIndex);
 		Assert.Equal(mainBall.boomSound, mainBall.audio.lastOneShot);
-		Vector3 throwTo = Vector3.Lerp(mainBall.transform.position, p.Aim.position, 0.9f) - mainBall.transform.position;
-		Assert.True((mainBall.rigidbody.velocity - throwTo * 11).magnitude < 1e-3f);
+		Assert.True(Until(() => startScript.score > score, 1));
+		Assert.Equal(score + (int)(mainBall.distance * 100), startScript.score);
+		Assert.Equal(1, startScript.playLevel);
 		Assert.True(Until(() => (root.position - dunk).magnitude < 1e-3f, 1));
 		Assert.False(p.FPSControl.grounded);
 		Engine.Run(1);

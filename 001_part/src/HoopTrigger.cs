@@ -10,7 +10,7 @@ public class HoopTrigger : MonoBehaviour {
 	void OnTriggerEnter(Collider other) {
 		if (startScript.mode == 10 || other.tag != "basketball0") return;
 		Ball ball = other.GetComponent<Ball>();
-		if (ball.speed >= 0) return;
+		if (ball.rigidbody.velocity.y >= 0) return;
 		if (ball.Owner == "Player") {
 			startScript.shootScored++;
 			startScript.scoreBall++;
