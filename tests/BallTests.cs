@@ -51,6 +51,11 @@ public class BallTests : GameTest
 		Ball ball = Active("Basketballpre")[0].GetComponent<Ball>();
 		ball.rigidbody.velocity = new Vector3(0, 5, 30);
 		Assert.True(Until(() => ball.transform.position.magnitude > 40, 3));
+		game.ThreePlay();
+		Engine.Step();
+		Assert.True(ball.gameObject.activeInHierarchy);
+		ball.rigidbody.velocity = new Vector3(0, 5, 30);
+		Assert.True(Until(() => ball.transform.position.magnitude > 40, 3));
 		Assert.True(Until(() => ball.rigidbody.velocity == Vector3.zero && ball.transform.position.magnitude < 40, 4));
 		Engine.Run(1);
 		Vector3 pool = Scene.Find("pool").transform.position;

@@ -217,6 +217,8 @@ public class ModeTests : GameTest
 	public void TimeUpGradesTheRoundAndPaysACoinAboveSeventeen(int level, int score, int made, int shots, string gLevel, string gScore, string gHR, string gTotal, bool coin)
 	{
 		Open(g => g.QucikPlay());
+		game.titleName.text = "Kobe";
+		game.OnSubmit();
 		startScript.playLevel = level;
 		startScript.score = score;
 		startScript.shootScored = made;
@@ -236,5 +238,6 @@ public class ModeTests : GameTest
 		Assert.Equal(new[] { gLevel, gScore, gHR, gTotal }, new[] { Text("levelScore"), Text("scoreScore"), Text("HRScore"), Text("resultScore") });
 		Assert.Equal(coins + (coin ? 1 : 0), ContinueCoin.coin);
 		Assert.True(startScript.palsed);
+		Assert.Equal("Kobe", game.tName);
 	}
 }

@@ -113,6 +113,9 @@ public class RivalTests : GameTest
 		rival.Health = 150;
 		rival.playController.HealthKeep();
 		Assert.Equal(100, rival.Health);
+		rival.Health = 50;
+		Engine.Run(1);
+		Assert.Equal(51, rival.Health, 1);
 		int effects = Active("effect(Clone)").Length;
 		rival.playVisual.attacked();
 		Assert.Equal(effects + 1, Active("effect(Clone)").Length);
@@ -141,7 +144,10 @@ public class RivalTests : GameTest
 		Assert.Equal(0, enemy.HasBall);
 		Assert.Equal(o.transform.position.z < 0 ? 300 : 240, o.transform.eulerAngles.y, 0);
 		Assert.True(o.rigidbody.velocity.y > 0);
-		Assert.True(mainBall.rigidbody.velocity.magnitude > 100);
+		Vector3 from = mainBall.transform.position, to = (o.transform.position.z >= 0 ? enemy.AimRight : enemy.AimLeft).position - from;
+		float range = Flat(to).magnitude + to.y / Mathf.Tan(enemy.ShootAngle * Mathf.Deg2Rad);
+		Assert.True(Until(() => mainBall.rigidbody.velocity.y <= 0 && mainBall.transform.position.y < from.y + 0.05f, 3));
+		Assert.Equal(range, Flat(mainBall.transform.position - from).magnitude, 0);
 	}
 
 	[Fact]

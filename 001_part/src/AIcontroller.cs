@@ -24,9 +24,8 @@ public class AIcontroller : MonoBehaviour {
             playAI.grounded = false;
     }
     public void Update () {
-        // Health is an int, so adding one frame's deltaTime and truncating usually leaves it
-        // unchanged; it only rises when the frame time reaches a whole second.
-        playAI.Health = (int)(playAI.Health + Time.deltaTime);
+        // Health regenerates by one point a second.
+        playAI.Health = playAI.Health + Time.deltaTime;
         // Energy builds faster at higher levels, e.g. playLevel 3 at 0.02 s per frame adds 0.06
         // each frame.
         playAI.Hyper += Time.deltaTime * startScript.playLevel;

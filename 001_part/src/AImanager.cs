@@ -21,7 +21,7 @@ public class AImanager : MonoBehaviour {
     public float BallSpeed = 150;
     public float CoolDown = 2;
     public float ShootAngle = 30;
-    public int Health = 100;
+    public float Health = 100;
     public float Hyper = 100;
     public bool AttackMode;
     public bool DefendMode;

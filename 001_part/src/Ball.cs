@@ -51,6 +51,7 @@ public class Ball : MonoBehaviour {
     void OnEnable(){
 		hasFly=false;
         IsHold = 0;
+        IsReturn = 0;
         this.animation.Stop();
         myTransform.position = myTransform.parent.position;
 	}
@@ -78,7 +79,8 @@ public class Ball : MonoBehaviour {
     }
 	
 	public virtual IEnumerator ReturnToPos(){
-        // IsReturn stops overlapping returns. It is cleared only at the end of the coroutine.
+        // IsReturn stops overlapping returns. It is cleared at the end of the coroutine, or when
+        // a pooled ball is enabled again.
         if (IsReturn != 0) yield break;
         IsReturn = 1;
         audio.PlayOneShot(ReturnSound);

@@ -203,10 +203,10 @@ public class Enemy : MonoBehaviour {
         bBall.rigidbody.velocity = new Vector3(0, 0, 0);
         Ball sBall = (Ball)bBall.GetComponent(typeof(Ball));
 		if (Vector3.Distance(bBall.position, LanKuang.position) < 2)
-            bBall.rigidbody.velocity = sBall.BallisticVel(AimShort, ShootAngle) * BallSpeed;
+            bBall.rigidbody.velocity = sBall.BallisticVel(AimShort, ShootAngle);
         else
-            if (myTransform.position.z >=0 ) bBall.rigidbody.velocity = sBall.BallisticVel(AimRight, ShootAngle) * BallSpeed;
-                else bBall.rigidbody.velocity = sBall.BallisticVel(AimLeft, ShootAngle) * BallSpeed;
+            if (myTransform.position.z >=0 ) bBall.rigidbody.velocity = sBall.BallisticVel(AimRight, ShootAngle);
+                else bBall.rigidbody.velocity = sBall.BallisticVel(AimLeft, ShootAngle);
         rightHand.animation["Aim"].speed = -1.0f;
         rightHand.animation.Play("Aim");
 		IsMoving = 1;
@@ -223,9 +223,9 @@ public class Enemy : MonoBehaviour {
   }
   
   public virtual void turnRight() {
-	Quaternion rotation = myTransform.rotation;
-	rotation.y = myTransform.rotation.y + RotationSpeed * Time.deltaTime;
-	myTransform.rotation = rotation;
+	Vector3 rotation = myTransform.eulerAngles;
+	rotation.y = myTransform.eulerAngles.y + RotationSpeed * Time.deltaTime;
+	myTransform.eulerAngles = rotation;
   }
   
   public virtual IEnumerator RotateObject(Transform thisTransform, Vector3 degrees, float seconds) {

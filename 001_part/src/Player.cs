@@ -395,7 +395,7 @@ public class Player : MonoBehaviour {
 		}
 
 		if (ball.IsHold == 1){
-			if ((startScript.mode == 1)) StartCoroutine(ball.LateReturn());
+			if ((startScript.mode == 1)) StartCoroutine(ball.LateDestory());
 			if ((startScript.mode == 2)) StartCoroutine(ball.LateReturn());
 			startScript.shootNumber ++;
 			yield return new WaitForSeconds(0.4f);

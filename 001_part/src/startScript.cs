@@ -1401,7 +1401,7 @@ public class startScript : MonoBehaviour {
                 }
             }
         }
-        tName ="Anonymous";
+        if (string.IsNullOrEmpty(tName)) tName ="Anonymous";
         if (tName.Length > maxText)
             tName = tName.Substring(0, maxText);
         // The four grades are revealed one second apart, each with a sound, before the final
@@ -1855,11 +1855,10 @@ public class startScript : MonoBehaviour {
     public virtual  IEnumerator StopWait(int seconds)
     {
         // waitTime drives the countdown overlay in Update and keeps palsed true until it runs out.
-        // After a game over, the coroutine returns without clearing waitTime, and Update keeps
-        // counting it down.
+        // After a game over there is no countdown: waitTime is cleared and the results stay paused.
         waitTime = seconds;
         if (gameOver == true)
-            yield break;
+        { waitTime = 0; yield break; }
 	  yield return new WaitForSeconds(seconds + 0.2f);
         waitTime = 0;
     }
