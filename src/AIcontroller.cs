@@ -34,7 +34,7 @@ public class AIcontroller : MonoBehaviour {
             SingletonRule.Instance ().ChangeState (GameState.attack2);
         
         // Canmove is 0 while paused
-        if (startScript.palsed) {
+        if (startScript.paused) {
             playAI.canMove = 0;
         } else {
             playAI.canMove = 1;

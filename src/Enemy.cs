@@ -33,11 +33,11 @@ public class Enemy : MonoBehaviour {
   private float distance, direction;
   private int startMove, endMove;
   private float xPos, yPos, zPos;
-  private int isStoot;
+  private int isShooting;
   private bool rotating = false;
   private float PosY;
   
-  private float dis1,dis2,dis3;
+  private float ballDistance,basketDistance,playerDistance;
 
   public virtual void Awake() {
     bBall = (GameObject.FindGameObjectWithTag("basketball0") as GameObject).transform;
@@ -76,9 +76,9 @@ public class Enemy : MonoBehaviour {
     if (AttackTimer > 0) AttackTimer -= Time.deltaTime;
     if (AttackTimer < 0) AttackTimer = 0;
 	
-	dis1 = Vector3.Distance(bBall.position,myTransform.position);
-	dis2 = Vector3.Distance(LanKuang.position,myTransform.position);
-	dis3 = Vector3.Distance(Player.position,myTransform.position);
+	ballDistance = Vector3.Distance(bBall.position,myTransform.position);
+	basketDistance = Vector3.Distance(LanKuang.position,myTransform.position);
+	playerDistance = Vector3.Distance(Player.position,myTransform.position);
 	
 	// Exactly one of the two modes is true after every frame, chosen by whether the enemy holds
 	// the ball.
@@ -112,7 +112,7 @@ public class Enemy : MonoBehaviour {
 				zPos = Random.Range(-7.0f, 7.0f);
 			}
 			moveToTarget(new Vector3(xPos,yPos,zPos));
-			// This is started every physics step; the isStoot flag makes every start but one exit
+			// This is started every physics step; the isShooting flag makes every start but one exit
 			// at once.
 			StartCoroutine(shoot());
 		}
@@ -169,13 +169,13 @@ public class Enemy : MonoBehaviour {
   }
   
   public virtual void moveToTarget(Vector3 Pos) {
-    float Pos1;
+    float distanceToPos;
 	startMove = 1;
     // A destination above the enemy is pulled down to floor height.
     if (Pos.y > myTransform.position.y) Pos.y = PosY;
-    Pos1 = Vector3.Distance(Pos, myTransform.position);
+    distanceToPos = Vector3.Distance(Pos, myTransform.position);
     // Arriving within MaxDistance sets endMove, which shoot requires before it throws.
-    if (Pos1 > MaxDistance) {
+    if (distanceToPos > MaxDistance) {
 		if (IsMoving != 0){
 			myTransform.position += myTransform.forward * MoveSpeed * Time.deltaTime;
 			myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(Pos - myTransform.position), RotationSpeed * Time.deltaTime);
@@ -187,8 +187,8 @@ public class Enemy : MonoBehaviour {
   }
 
   public virtual IEnumerator shoot() {
-    if (isStoot != 0) yield break;
-	isStoot = 1;
+    if (isShooting != 0) yield break;
+	isShooting = 1;
     if ((HasBall != 0)&&(endMove != 0) ) {        
 		IsMoving = 0;
         turn();
@@ -214,7 +214,7 @@ public class Enemy : MonoBehaviour {
 		endMove = 0;
 	}
 	// Cleared only after the whole sequence, so no second throw overlaps one in progress.
-	isStoot = 0;
+	isShooting = 0;
   }
   
   public virtual void turn() {

@@ -29,7 +29,7 @@ public class FPS : MonoBehaviour {
 			if (grounded) fallSpeed = 0;
 		}
 		// The D-pad axes move the player on the ground, up being the main camera's view direction.
-		if (userInput && !startScript.palsed) {
+		if (userInput && !startScript.paused) {
 			Vector3 forward = Camera.main.transform.forward;
 			forward.y = 0;
 			forward.Normalize();

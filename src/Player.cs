@@ -17,13 +17,13 @@ public class Player : MonoBehaviour {
 	public float MaxDistance = 1.0f;
 	public Transform bBall;
 	private float Force;
-	private float time1;
-	private float time2;
+	private float downTime;
+	private float upTime;
 	private int addPower;
 	private Transform myTransform;
 	private float tForce;
 	private Camera firstCamera;
-	private TweenRotation tWeenR;
+	private TweenRotation powerTween;
 	private bool isReady = false;
 	private float tParam = 1.00f;
 
@@ -65,7 +65,7 @@ public class Player : MonoBehaviour {
 		ball = bBall.GetComponent<Ball>();
 		isNetwork = startScript.isNetwork;
 		powerlevel = GameObject.FindGameObjectWithTag("powerLevel");
-		tWeenR = powerlevel.GetComponent<TweenRotation>();
+		powerTween = powerlevel.GetComponent<TweenRotation>();
 		// Tag lookup finds only active objects, so the meter is shown while its children are
 		// found, then hidden again.
 		powerlevel.SetActive(true);
@@ -139,11 +139,11 @@ public class Player : MonoBehaviour {
 		cminForce = tForce - (cFilled.transform.localScale.y/filled.transform.localScale.y)*0.5f;
 		cmaxForce = tForce + (cFilled.transform.localScale.y/filled.transform.localScale.y)*0.5f;
 		float randomNum = Random.Range(0.0f,360.0f);
-		tWeenR.from = new Vector3(0,0,90);
-		tWeenR.to = new Vector3(transform.localRotation.x,transform.localRotation.y,randomNum);
-		tWeenR.enabled = true;
+		powerTween.from = new Vector3(0,0,90);
+		powerTween.to = new Vector3(transform.localRotation.x,transform.localRotation.y,randomNum);
+		powerTween.enabled = true;
 		yield return new WaitForSeconds(0.3f);
-		tWeenR.enabled = false;
+		powerTween.enabled = false;
 		addPower = 1;
 	}
 
@@ -154,12 +154,12 @@ public class Player : MonoBehaviour {
 		change2Main = false;
 	}
 
-	public void changeCamera(int c_n){
+	public void changeCamera(int index){
 		// The current camera is turned off only when switching to a different index.
-		if (c_n != cController.cameraIndex)
+		if (index != cController.cameraIndex)
 			cController.ToggleCam(cController.cameras[cController.cameraIndex], false);
-		cController.cameraIndex = c_n % cController.cameras.Length;
-		cController.ToggleCam(cController.cameras[c_n], true);
+		cController.cameraIndex = index % cController.cameras.Length;
+		cController.ToggleCam(cController.cameras[index], true);
 	}
 
 	/****Shoot attack***/
@@ -175,12 +175,12 @@ public class Player : MonoBehaviour {
 			IsRun = 0;
 			bBall.animation.Stop("ballRun");
 			yield return new WaitForSeconds(0.5f);
-			tWeenR.to = new Vector3(0,0,90);
-			tWeenR.from = new Vector3(transform.localRotation.x,transform.localRotation.y,transform.localRotation.z);
-			tWeenR.enabled = true;
+			powerTween.to = new Vector3(0,0,90);
+			powerTween.from = new Vector3(transform.localRotation.x,transform.localRotation.y,transform.localRotation.z);
+			powerTween.enabled = true;
 			powerlevel.animation.Play("up@power");
 			yield return new WaitForSeconds(0.2f);
-			tWeenR.enabled = false;
+			powerTween.enabled = false;
 			powerlevel.SetActive(false);
 			Animat.SetBool("isFire",true);
 		}
@@ -305,7 +305,7 @@ public class Player : MonoBehaviour {
 				audio.PlayOneShot(flashSound);
 				Instantiate(flashSprite, transform.position,Quaternion.identity);
 				yield return new WaitForSeconds(0.5f);
-				StartCoroutine(SlamDuck(targetPos));
+				StartCoroutine(SlamDunk(targetPos));
 			}else{
 				// The close-range threshold grows with power, so power 1 lets a throw happen
 				// within 6.5 units.
@@ -442,7 +442,7 @@ public class Player : MonoBehaviour {
 	[RPC]
 	public IEnumerator down(){
 		// The start time is kept for up() to measure how long the button was held.
-		time1 = Time.time;
+		downTime = Time.time;
 		IsRun = 0;
 		if (HasBall == 1){
 			bBall.animation.Stop("ballRun");
@@ -465,13 +465,13 @@ public class Player : MonoBehaviour {
 
 	[RPC]
 	public void up(){
-		time2 = Time.time;
+		upTime = Time.time;
 		// Negative speed plays the Hook clip backward.
 		RightArm.animation["Hook"].speed = -1;
 		RightArm.animation.Play("Hook");
 		// Force comes from the time between down() and up(), scaled so maxForce maps to mForce.
 		// With 200 and 1.1, a 2 s hold gives 0.011 before the accuracy blend.
-		Force = Mathf.Clamp((time2 - time1),minForce,maxForce);
+		Force = Mathf.Clamp((upTime - downTime),minForce,maxForce);
 		Force = Force*(mForce/maxForce);
 		Force = accurate+(1-accurate)*(Force * 1);
 		float angle = Mathf.Lerp((minAngle+accurate*10f),(maxAngle-(accurate*10f)),Random.Range(0.1f,1.0f));
@@ -538,7 +538,7 @@ public class Player : MonoBehaviour {
 		Animat.SetBool("isAttack",false);
 	}
 
-	public IEnumerator SlamDuck(Vector3 Pos){
+	public IEnumerator SlamDunk(Vector3 Pos){
 		if (HasBall == 0) yield break;
 		FPSControl.meleeTrail.enabled = true;
 		changeCamera(0);

@@ -78,17 +78,17 @@ public class SingletonRule : MonoBehaviour {
 	/// than 6 units from this object.
 	/// </summary>
 	public virtual bool NoAttackCheck(Vector3 Pos) {
-		bool attPer = true;
+		bool canAttack = true;
 		if (state == GameState.noattack) {
 			if (Vector3.Distance(transform.position , Pos) <= 6) {
 				Debug.Log("out of range");
-				attPer = false;
+				canAttack = false;
 			}
 			else {
 				Debug.Log("in range");
-				attPer = true;
+				canAttack = true;
 			}
 		}
-		return attPer;
+		return canAttack;
 	}
 }

@@ -23,7 +23,7 @@ public class countDown : MonoBehaviour {
 	}
 	public virtual void Update() {
 		// The clock stands still while the game is paused.
-		if (!running || startScript.palsed) {
+		if (!running || startScript.paused) {
 			return;
 		}
 		timeLeft -= Time.deltaTime;
@@ -32,7 +32,7 @@ public class countDown : MonoBehaviour {
 		if (timeLeft <= 0) {
 			timeLeft = 0;
 			running = false;
-			if (!startScript.levelByBall && startScript.checkStore())
+			if (!startScript.levelByBall && startScript.checkScore())
 				game.AddLevel(1);
 			else
 				startScript.gameOver = true;

@@ -20,7 +20,7 @@ public class newCamera : MonoBehaviour {
 	public Transform lankuang;
 	private Vector3 tarPos;
 	private Quaternion tarRot;
-	private Transform tarObj;
+	private Transform previousTarget;
 	public virtual void Awake() {
 	}
 	public virtual void Update() {
@@ -97,15 +97,15 @@ public class newCamera : MonoBehaviour {
 	/// <summary>
 	/// Restores the previous target after 1.5 seconds, whereas changeTargetNR keeps the new one.
 	/// </summary>
-	public virtual IEnumerator changeTarget(Transform o_tar) {
-		tarObj = target;
-		target = o_tar;
+	public virtual IEnumerator changeTarget(Transform newTarget) {
+		previousTarget = target;
+		target = newTarget;
 		yield return new WaitForSeconds(1.5f);
-		target = tarObj;
+		target = previousTarget;
 	}
-	public virtual void changeTargetNR(Transform o_tar) {
-		tarObj = target;
-		target = o_tar;
+	public virtual void changeTargetNR(Transform newTarget) {
+		previousTarget = target;
+		target = newTarget;
 	}
 	public virtual void Main() {
 	}

@@ -45,7 +45,7 @@ public class startScript : MonoBehaviour {
         [System.NonSerialized]
         public  static int threeShootNumber;
         [System.NonSerialized]
-        public  static bool palsed = false;
+        public  static bool paused = false;
         [System.NonSerialized]
         public  static bool gameOver = false;
         [System.NonSerialized]
@@ -163,7 +163,7 @@ public class startScript : MonoBehaviour {
         Instantiate(playerPrefab, transform.position, transform.rotation);
 	}
 
-	 public static bool checkStore()  {
+	 public static bool checkScore()  {
         // Ties count as a win for the player, because the comparison uses >=.
         return ((shootScored >= aiScored) ? 1 : 0) != 0;
     }
@@ -321,7 +321,7 @@ public class startScript : MonoBehaviour {
         Destroy(mainBall);
         BallReset();
         AdMobAndroid.hideBanner(true);
-        palsed = false;
+        paused = false;
         shootScored = 0;
         aiScored = 0;
         score = 0;
@@ -362,7 +362,7 @@ public class startScript : MonoBehaviour {
         BallReset();
         AdMobAndroid.hideBanner(true);
         threeGlass.SetActive(true);
-        palsed = false;
+        paused = false;
         shootScored = 0;
         aiScored = 0;
         score = 0;
@@ -419,13 +419,13 @@ public class startScript : MonoBehaviour {
     /// </summary>
     public virtual  void BallReset()
     {
-		GameObject[] bsObj;
-        bsObj = GameObject.FindGameObjectsWithTag("basketball0");
-        foreach (var item in bsObj)
+		GameObject[] ballObjects;
+        ballObjects = GameObject.FindGameObjectsWithTag("basketball0");
+        foreach (var item in ballObjects)
         {
 			if(item.name == "Basketballpre") {
-				var balls = (Ball)item.GetComponent(typeof(Ball));
-				balls.nowDestory();
+				var ball = (Ball)item.GetComponent(typeof(Ball));
+				ball.nowDestory();
 			}
         }
     }
@@ -529,7 +529,7 @@ public class startScript : MonoBehaviour {
     public virtual  void Acade()
     {
         throwRate = 0;
-        palsed = false;
+        paused = false;
         AdMobAndroid.hideBanner(true);
         BallReset();
         shootScored = 0;
@@ -560,7 +560,7 @@ public class startScript : MonoBehaviour {
     public virtual  void QucikPlay()
     {
         throwRate = 0;
-        palsed = false;
+        paused = false;
         AdMobAndroid.hideBanner(true);
         BallReset();
         shootScored = 0;
@@ -972,14 +972,14 @@ public class startScript : MonoBehaviour {
             // This runs every frame while the wait lasts. It keeps the game paused and restarts
             // the hint with the remaining time as its duration, so the text shows the rounded-up
             // seconds left.
-            palsed = true;
+            paused = true;
             waitTime -= Time.deltaTime;
             StartCoroutine(hint("Round " + playLevel + "\n" +"Ready to go?  " + Mathf.Ceil(waitTime).ToString(), waitTime));
 
         }
         else if (waitTime < 0)
         {
-            palsed = false;
+            paused = false;
             OffAD();
         }
         // Any nonzero soundControl means sound on. The sound checkbox sets it through OnActivate.
@@ -1086,7 +1086,7 @@ public class startScript : MonoBehaviour {
                 
                 continueResume.SetActive(false);
                
-                palsed = true;
+                paused = true;
 
                 continueText.text = "Continue? " + "("+ Mathf.CeilToInt(continueCount) + ")" + "\n" + " Coin = " + ContinueCoin.coin;
 
@@ -1370,27 +1370,27 @@ public class startScript : MonoBehaviour {
         // tHR / 10 and tScore / 5000 are integer divisions, so each part is truncated before the
         // sum. For example, tHR 45, tScore 32000 and tLevel 5 give 4 + 6 + 5 = 15, which grades
         // "C".
-        float zResult = tHR / 10 + tScore / 5000 + tLevel;
-        Debug.Log(zResult);
+        float combined = tHR / 10 + tScore / 5000 + tLevel;
+        Debug.Log(combined);
         string sResult = null;
         // The combined grade thresholds run 8, 11, 14, 17, 19, 23, 27 and 30 for E through SSS.
-        if (zResult >= 0) {
+        if (combined >= 0) {
             sResult = "F";
-            if (zResult >= 8) {
+            if (combined >= 8) {
                 sResult = "E";
-                if (zResult >= 11) {
+                if (combined >= 11) {
                     sResult = "D";
-                    if (zResult >= 14) {
+                    if (combined >= 14) {
                         sResult = "C";
-                        if (zResult >= 17) {
+                        if (combined >= 17) {
                             sResult = "B";
-                            if (zResult >= 19) {
+                            if (combined >= 19) {
                                 sResult = "A";
-                                if (zResult >= 23) {
+                                if (combined >= 23) {
                                     sResult = "S";
-                                    if (zResult >= 27) {
+                                    if (combined >= 27) {
                                         sResult = "SS";
-                                        if (zResult >= 30) {
+                                        if (combined >= 30) {
                                             sResult = "SSS";
                                         }
                                     }
@@ -1422,13 +1422,13 @@ public class startScript : MonoBehaviour {
 
           // The coin needs a combined value strictly above 17. A value of exactly 17 still grades
           // "B" but earns nothing, while 18 earns one coin.
-          if (zResult > 17) {
+          if (combined > 17) {
         	    ContinueCoin.Instance.AddCoin(1);
         	    StartCoroutine(ShowHelp("You have earned [ff0000]1[-] coin"));
         	}
         
-        // The game stays paused after the results until another action clears palsed.
-        palsed = true;
+        // The game stays paused after the results until another action clears paused.
+        paused = true;
     }	
 
     public virtual  void skillPressed()
@@ -1438,7 +1438,7 @@ public class startScript : MonoBehaviour {
 
     public virtual  void continueGo()
     {
-        palsed = false;
+        paused = false;
         OffAD();
     }
 
@@ -1799,9 +1799,9 @@ public class startScript : MonoBehaviour {
             GameObject go = null;
             go = ObjectPool.instance.GetObjectForType("3 point ball", false);
             go.transform.position = new Vector3(UnityEngine.Random.Range(4f, 8f), 0, UnityEngine.Random.Range(-7f, 7f));
-            Ball balls = (Ball)go.GetComponentInChildren(typeof(Ball));
-            balls.shoot(new Vector3(-2.085894966f, -1.540130019f, -0.6969669461f), 45);
-            StartCoroutine(balls.LateDestory());
+            Ball ball = (Ball)go.GetComponentInChildren(typeof(Ball));
+            ball.shoot(new Vector3(-2.085894966f, -1.540130019f, -0.6969669461f), 45);
+            StartCoroutine(ball.LateDestory());
         }
     }
 
@@ -1838,7 +1838,7 @@ public class startScript : MonoBehaviour {
 	        audio.PlayOneShot(startLVsound);
             ContinueCoin.coin--;
             continueCount = 15;
-            palsed = false;
+            paused = false;
             timeLeft.countDownSeconds = 30;
             timeLeft.Reset();
             continueControl.SetActive(false);
@@ -1854,7 +1854,7 @@ public class startScript : MonoBehaviour {
 
     public virtual  IEnumerator StopWait(int seconds)
     {
-        // waitTime drives the countdown overlay in Update and keeps palsed true until it runs out.
+        // waitTime drives the countdown overlay in Update and keeps paused true until it runs out.
         // After a game over there is no countdown: waitTime is cleared and the results stay paused.
         waitTime = seconds;
         if (gameOver == true)

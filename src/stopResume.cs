@@ -7,7 +7,7 @@ public class stopResume : MonoBehaviour
 public bool resume;
 public startScript startS;
 
-public void Strat ()
+public void Start ()
 {
 
 }
@@ -21,7 +21,7 @@ public void OnClick ()
 	{
 		FPS FPScript = GameObject.FindGameObjectWithTag ("Player").GetComponent<FPS>();
 	    FPScript.SetEnableUserInput(true);
-	    startScript.palsed = false;
+	    startScript.paused = false;
 	}
 	else
 	{

@@ -14,7 +14,7 @@ public void OnClick ()
 	// Freezes player input and sets the shared pause flag, the reverse of the resume button.
 	FPS FPScript = GameObject.FindGameObjectWithTag ("Player").GetComponent<FPS>();
     FPScript.SetEnableUserInput(false);
-    startScript.palsed = true;
+    startScript.paused = true;
 }
 
 }

@@ -15,7 +15,7 @@ public abstract class GameTest : IDisposable
 	protected GameTest()
 	{
 		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefs);
-		startScript.tutorial = startScript.palsed = startScript.gameOver = false;
+		startScript.tutorial = startScript.paused = startScript.gameOver = false;
 		startScript.scoreBall = 0;
 		Scene.Build();
 		game = Scene.Find("gameManager").GetComponent<startScript>();

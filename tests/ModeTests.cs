@@ -91,12 +91,12 @@ public class ModeTests : GameTest
 	public void ArcadeOpensWithAReadyCountdownGoesOnWhenNotBehindAtTimeUpAndOffersAContinueForACoin()
 	{
 		Open(g => g.Acade());
-		Assert.True(startScript.palsed);
+		Assert.True(startScript.paused);
 		Assert.StartsWith("Round 0\nReady to go?  3", Text("hitTap"));
 		Assert.NotNull(GameObject.FindGameObjectWithTag("Player"));
 		Assert.NotNull(GameObject.FindGameObjectWithTag("rival"));
 		Engine.Run(3.2f);
-		Assert.False(startScript.palsed);
+		Assert.False(startScript.paused);
 		AImanager rival = Get<AImanager>("rival");
 		float speed = rival.MoveSpeed;
 		game.timeLeft.countDownSeconds = 1;
@@ -107,12 +107,12 @@ public class ModeTests : GameTest
 		Assert.False(startScript.gameOver);
 		Assert.Equal("300", Text("clock"));
 		Assert.Equal("Round :1", Text("textLine1"));
-		Assert.True(startScript.palsed);
+		Assert.True(startScript.paused);
 		Assert.StartsWith("Round 1\nReady to go?  10", Text("hitTap"));
 		Assert.True(AdMobAndroid.bannerShown);
 		Assert.Equal(speed + 0.3f, rival.MoveSpeed, 4);
 		Engine.Run(10.3f);
-		Assert.False(startScript.palsed);
+		Assert.False(startScript.paused);
 
 		ContinueCoin.coin = 1;
 		startScript.aiScored = 1;
@@ -138,7 +138,7 @@ public class ModeTests : GameTest
 		Vector3 at = GameObject.FindGameObjectWithTag("Player").transform.position;
 		Input.Set("Vertical", 1);
 		game.continueGo();
-		Assert.False(startScript.palsed);
+		Assert.False(startScript.paused);
 		Engine.Run(0.5f);
 		Assert.Equal(at, GameObject.FindGameObjectWithTag("Player").transform.position);
 	}
@@ -203,9 +203,9 @@ public class ModeTests : GameTest
 
 		startScript.shootScored = 2;
 		startScript.aiScored = 2;
-		Assert.True(startScript.checkStore());
+		Assert.True(startScript.checkScore());
 		startScript.aiScored = 3;
-		Assert.False(startScript.checkStore());
+		Assert.False(startScript.checkScore());
 	}
 
 	[Theory]
@@ -237,7 +237,7 @@ public class ModeTests : GameTest
 		Assert.Equal(Mathf.Round(100f * made / (shots + 0.001f)) + "% ", Text("HRResult"));
 		Assert.Equal(new[] { gLevel, gScore, gHR, gTotal }, new[] { Text("levelScore"), Text("scoreScore"), Text("HRScore"), Text("resultScore") });
 		Assert.Equal(coins + (coin ? 1 : 0), ContinueCoin.coin);
-		Assert.True(startScript.palsed);
+		Assert.True(startScript.paused);
 		Assert.Equal("Kobe", game.tName);
 	}
 }

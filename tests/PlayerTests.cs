@@ -243,7 +243,7 @@ public class PlayerTests : GameTest
 		Open(g => g.QucikPlay());
 		Engine.Run(1);
 		Get<timeup>("pause").OnClick();
-		Assert.True(startScript.palsed);
+		Assert.True(startScript.paused);
 		string clock = Text("clock");
 		Vector3 at = root.position;
 		Input.Set("Vertical", 1);
@@ -251,17 +251,17 @@ public class PlayerTests : GameTest
 		Assert.Equal(at, root.position);
 		Assert.Equal(clock, Text("clock"));
 		Get<stopResume>("resume").OnClick();
-		Assert.False(startScript.palsed);
+		Assert.False(startScript.paused);
 		Engine.Run(0.5f);
 		Assert.NotEqual(at, root.position);
 		Input.Set("Vertical", 0);
 
 		game.OnApplicationPause();
 		Engine.Step();
-		Assert.True(startScript.palsed);
+		Assert.True(startScript.paused);
 		Assert.EndsWith("Ready to go?  3 ", Text("hitTap"));
 		Engine.Run(3.3f);
-		Assert.False(startScript.palsed);
+		Assert.False(startScript.paused);
 
 		game.tName = "Shaq";
 		int launches = game.countGame;
