@@ -18,7 +18,7 @@ public class ArcBehaviour : MonoBehaviour {
 		Vector3 tPos = Input.mousePosition;
 		// Clamps the mouse y to the range 0 to Screen.height. For example, on a 1000 px screen, y
 		// = 500 gives a height of 100 when maxHeight is 200.
-		float mouseY = Mathf.Min((float)Screen.height, Mathf.Max(tPos.y, 0.0f));
+		float mouseY = Mathf.Min(Screen.height, Mathf.Max(tPos.y, 0.0f));
 		float y = mouseY / Screen.height * maxHeight;
 		Vector3 tmp = middle.position;
 		tmp.y = y;

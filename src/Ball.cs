@@ -89,11 +89,11 @@ public class Ball : MonoBehaviour {
 		yield return new WaitForSeconds(0.7f);
 
 		myTransform.position=StartPoint.position;
-		myTransform.rigidbody.velocity=new Vector3(0,0,0);
+		myTransform.rigidbody.velocity=Vector3.zero;
         // Velocity is zeroed a second time after the wait so the ball stays put even if it moved
         // in the meantime.
         yield return new WaitForSeconds(1);
-        myTransform.rigidbody.velocity=new Vector3(0,0,0);
+        myTransform.rigidbody.velocity=Vector3.zero;
         this.animation.Stop ();
         IsReturn = 0;
 	}
@@ -115,7 +115,7 @@ public class Ball : MonoBehaviour {
     
         yield return new WaitForSeconds(0.7f);
 		myTransform.position=StartPoint.position;
-		myTransform.rigidbody.velocity=new Vector3(0,0,0);
+		myTransform.rigidbody.velocity=Vector3.zero;
         this.animation.Stop();
         IsReturn = 0;
     }
@@ -127,7 +127,7 @@ public class Ball : MonoBehaviour {
 		this.animation.Stop();
 		myTransform.parent.position=StartPoint.position;
 		myTransform.position=myTransform.parent.position;
-		myTransform.rigidbody.velocity=new Vector3(0,0,0);
+		myTransform.rigidbody.velocity=Vector3.zero;
 		if(selfDestory) ObjectPool.instance.PoolObject(myTransform.parent.gameObject);
 	}
 	public void nowDestory(){
@@ -136,7 +136,7 @@ public class Ball : MonoBehaviour {
 		this.animation.Stop();
 		myTransform.parent.position=StartPoint.position;
 		myTransform.position=myTransform.parent.position;
-		myTransform.rigidbody.velocity=new Vector3(0,0,0);
+		myTransform.rigidbody.velocity=Vector3.zero;
 		if(selfDestory) ObjectPool.instance.PoolObject(myTransform.parent.gameObject);
 	}
 	

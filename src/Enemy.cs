@@ -40,19 +40,19 @@ public class Enemy : MonoBehaviour {
   private float ballDistance,basketDistance,playerDistance;
 
   public virtual void Awake() {
-    bBall = (GameObject.FindGameObjectWithTag("basketball0") as GameObject).transform;
+    bBall = GameObject.FindGameObjectWithTag("basketball0").transform;
     ball = (Ball)bBall.GetComponent(typeof(Ball));
-	AimShort = (GameObject.FindGameObjectWithTag("aimC") as GameObject).transform;
-	AimLeft = (GameObject.FindGameObjectWithTag("aimR") as GameObject).transform;
-	AimRight = (GameObject.FindGameObjectWithTag("aimL") as GameObject).transform;
-	LanKuang = (GameObject.FindGameObjectWithTag("lankuang") as GameObject).transform;
-	Player = (GameObject.FindGameObjectWithTag("Player") as GameObject).transform;
+	AimShort = GameObject.FindGameObjectWithTag("aimC").transform;
+	AimLeft = GameObject.FindGameObjectWithTag("aimR").transform;
+	AimRight = GameObject.FindGameObjectWithTag("aimL").transform;
+	LanKuang = GameObject.FindGameObjectWithTag("lankuang").transform;
+	Player = GameObject.FindGameObjectWithTag("Player").transform;
     myTransform = transform;
   }
 
   public virtual void Start () {
     AttackTimer = 0;
-    if (!target) target = (GameObject.FindGameObjectWithTag("Player") as GameObject).transform;
+    if (!target) target = GameObject.FindGameObjectWithTag("Player").transform;
 	PosY = -4.16f;
   }
 
@@ -200,7 +200,7 @@ public class Enemy : MonoBehaviour {
         yield return new WaitForSeconds(0.5f);
         HasBall = 0;
         ball.IsHold = 0;
-        bBall.rigidbody.velocity = new Vector3(0, 0, 0);
+        bBall.rigidbody.velocity = Vector3.zero;
         Ball sBall = (Ball)bBall.GetComponent(typeof(Ball));
 		if (Vector3.Distance(bBall.position, LanKuang.position) < 2)
             bBall.rigidbody.velocity = sBall.BallisticVel(AimShort, ShootAngle);

@@ -61,7 +61,7 @@ public class Player : MonoBehaviour {
 	public GameObject flashSprite;
 
 	public void Awake(){
-		bBall = GameObject.FindGameObjectWithTag(("basketball" + 0)).transform;
+		bBall = GameObject.FindGameObjectWithTag("basketball0").transform;
 		ball = bBall.GetComponent<Ball>();
 		isNetwork = startScript.isNetwork;
 		powerlevel = GameObject.FindGameObjectWithTag("powerLevel");
@@ -108,7 +108,7 @@ public class Player : MonoBehaviour {
 		// 100 between those calls.
 		if (startScript.mode == 3) hyper += Time.deltaTime;
 		// The bar fills at 1 per second once fillPower has finished its 0.3 s tween.
-		if (addPower != 0) filled.fillAmount += 1.0f*Time.deltaTime;
+		if (addPower != 0) filled.fillAmount += Time.deltaTime;
 
 		if(Input.GetButtonDown("Fire2")){
 		}
@@ -358,8 +358,8 @@ public class Player : MonoBehaviour {
 			isReady = false;
 			FPSControl.meleeTrail.enabled = false;
 			change2Main = false;
-			if ((startScript.mode == 1)) StartCoroutine(ball.LateDestory());
-			if ((startScript.mode == 2)) StartCoroutine(ball.LateReturn());
+			if (startScript.mode == 1) StartCoroutine(ball.LateDestory());
+			if (startScript.mode == 2) StartCoroutine(ball.LateReturn());
 		}else{
 			HasBall = 0;
 			ball.IsHold = 0;
@@ -395,8 +395,8 @@ public class Player : MonoBehaviour {
 		}
 
 		if (ball.IsHold == 1){
-			if ((startScript.mode == 1)) StartCoroutine(ball.LateDestory());
-			if ((startScript.mode == 2)) StartCoroutine(ball.LateReturn());
+			if (startScript.mode == 1) StartCoroutine(ball.LateDestory());
+			if (startScript.mode == 2) StartCoroutine(ball.LateReturn());
 			startScript.shootNumber ++;
 			yield return new WaitForSeconds(0.4f);
 			// Speed grows with the square root of the distance: dis = 16 gives 4 times dir.
@@ -473,7 +473,7 @@ public class Player : MonoBehaviour {
 		// With 200 and 1.1, a 2 s hold gives 0.011 before the accuracy blend.
 		Force = Mathf.Clamp((upTime - downTime),minForce,maxForce);
 		Force = Force*(mForce/maxForce);
-		Force = accurate+(1-accurate)*(Force * 1);
+		Force = accurate+(1-accurate)*(Force);
 		float angle = Mathf.Lerp((minAngle+accurate*10f),(maxAngle-(accurate*10f)),Random.Range(0.1f,1.0f));
 		if (HasBall == 1){
 			if (ball.IsHold == 1){

@@ -70,8 +70,7 @@ public class SingletonRule : MonoBehaviour {
 		Debug.Log("State to :" + actionState);
 	}
 	public virtual bool CheckState(GameState actionState) {
-		bool checkOK = state == actionState;
-		return checkOK;
+		return state == actionState;
 	}
 	/// <summary>
 	/// Outside noattack this always allows the attack; in noattack it allows only positions more

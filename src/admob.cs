@@ -34,8 +34,8 @@ public class admob : MonoBehaviour {
 		long cur_time = System.DateTime.Now.Ticks;
 		// DateTime ticks are 100 ns, so dividing by 10,000,000 gives seconds. For example,
 		// 3,000,000,000 ticks is 300 s.
-		long diff = (cur_time - old_time)/10000000;
-		return diff > maxAdTime ? true : false;
+		long diff = (cur_time - old_time)/System.TimeSpan.TicksPerSecond;
+		return diff > maxAdTime;
 	}
 	
 	public void SaveTime(){

@@ -15,7 +15,7 @@ public class newCamera : MonoBehaviour {
 	public Transform longPos;
 	public bool onOff = false;
 	public Transform cCamera;
-	public float camHeight = 1.500000f;
+	public float camHeight = 1.5f;
 	public GameObject playerCam;
 	public Transform lankuang;
 	private Vector3 tarPos;

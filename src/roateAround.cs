@@ -4,7 +4,7 @@ using Boo.Lang.Runtime;
 [System.Serializable]
 public class roateAround : MonoBehaviour {
 	public bool restricted = false;
-	public float radius = 2.000000f;
+	public float radius = 2f;
 	/// <summary>
 	/// While restricted, the player's x and z are pulled back inside a circle of this radius around
 	/// this object, and y is untouched.

@@ -165,7 +165,7 @@ public class startScript : MonoBehaviour {
 
 	 public static bool checkScore()  {
         // Ties count as a win for the player, because the comparison uses >=.
-        return ((shootScored >= aiScored) ? 1 : 0) != 0;
+        return shootScored >= aiScored;
     }
 
 
@@ -398,7 +398,7 @@ public class startScript : MonoBehaviour {
         GameObject go  = null ;
         float t = 0.7f;
         go = ObjectPool.instance.GetObjectForType("3 point ball", false);
-        go.transform.position = new Vector3(pos.x, pos.y, pos.z);
+        go.transform.position = pos;
 
         go = ObjectPool.instance.GetObjectForType("3 point ball", false);
         go.transform.position = new Vector3(pos.x + t, pos.y, pos.z);
@@ -438,8 +438,7 @@ public class startScript : MonoBehaviour {
 	public virtual  void MoreBallReset(int lv) {
         if (mode == 1)
         {
-            int select = lv;
-            switch (select)
+            switch (lv)
             {
                 case 0:
                     BallReset(posGrounp[3].position);
@@ -598,9 +597,7 @@ public class startScript : MonoBehaviour {
     {
         if (mode == 0)
         {
-            int select = lv;
-
-            switch (select)
+            switch (lv)
             {
 	                case 0:
 	                    scoreData = 1;
@@ -683,8 +680,7 @@ public class startScript : MonoBehaviour {
 
         if (mode == 1)
         {
-            int select = lv;
-            switch (select)
+            switch (lv)
             {
                 case 0:
                     BallReset(posGrounp[3].position);
@@ -806,8 +802,7 @@ public class startScript : MonoBehaviour {
 
         if (mode == 2)
         {
-            int select = lv;
-            switch (select)
+            switch (lv)
             {
                 case 0:
                     BallReset(new Vector3(UnityEngine.Random.Range(4f, 8f), 0, UnityEngine.Random.Range(-7f, 7f)));
@@ -855,7 +850,7 @@ public class startScript : MonoBehaviour {
                     break;
                 case 6:
                     scoreData = 6;
-                    timeLeft.countDownSeconds = 114;;
+                    timeLeft.countDownSeconds = 114;
                     timeLeft.Reset();
                     StartCoroutine(hint("Score more  balls in 1.9 minutes"));
                     break;
@@ -888,8 +883,7 @@ public class startScript : MonoBehaviour {
         }
 
         if (mode == 3) {
-            int select = lv;
-            switch (select) {
+            switch (lv) {
                 case 0:
                     levelByBall = false;
                     // Arcade creates the player here, not in Acade, so the player and rival are
@@ -1796,8 +1790,7 @@ public class startScript : MonoBehaviour {
         // sets it to 0, which stops the attract-mode throws.
         if (throwRate != 0 && UnityEngine.Random.Range(0, 10) < throwRate)
         {
-            GameObject go = null;
-            go = ObjectPool.instance.GetObjectForType("3 point ball", false);
+            GameObject go = ObjectPool.instance.GetObjectForType("3 point ball", false);
             go.transform.position = new Vector3(UnityEngine.Random.Range(4f, 8f), 0, UnityEngine.Random.Range(-7f, 7f));
             Ball ball = (Ball)go.GetComponentInChildren(typeof(Ball));
             ball.shoot(new Vector3(-2.085894966f, -1.540130019f, -0.6969669461f), 45);
@@ -1873,8 +1866,8 @@ public class startScript : MonoBehaviour {
     /// the tutorial and back on when it ends.
     /// </summary>
     public virtual  IEnumerator Tutorial()
-    { AImanager AIman = default (AImanager);
-      FPS FPScontrol = default (FPS);
+    { AImanager AIman = null;
+      FPS FPScontrol = null;
      while(true) {
 		if (SingletonRule.Instance().CheckState(GameState.first)) {
 	       		tutorial = true;
